@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class EndScore : MonoBehaviour
+{
+	private void OnMouseUpAsButton()
+	{
+		// The collider is turned off before ending the game so that a second tap cannot call
+		// ActiveFinPartie again.
+		base.GetComponent<BoxCollider>().enabled = false;
+		MenuScore.instance.ActiveFinPartie();
+	}
+	
+	private void OnClick()
+	{
+		base.GetComponent<BoxCollider>().enabled = false;
+		MenuScore.instance.ActiveFinPartie();
+	}
+}

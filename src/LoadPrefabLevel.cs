@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class LoadPrefabLevel : MonoBehaviour
+{
+	public GameObject PrefabLevel;
+	
+	/// <summary>
+	/// NGUI click handler; each click creates a new copy of the prefab.
+	/// </summary>
+	private void OnClick()
+	{
+		UnityEngine.Object.Instantiate(this.PrefabLevel);
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps only the child whose name matches the stored mode, so object names must equal the mode
+/// strings.
+/// </summary>
+public class Mode : MonoBehaviour
+{
+	private void Start()
+	{
+		if (PlayerPrefs.GetString("Mode") == base.gameObject.name)
+		{
+			base.gameObject.SetActive(true);
+		}
+		else
+		{
+			base.gameObject.SetActive(false);
+		}
+	}
+}

@@ -1,0 +1,87 @@
+using UnityEngine;
+
+public class PageShopScoreRetour : MonoBehaviour 
+{
+	
+	private GameObject 		goPageShop;
+	public GameObject 		scoreAdd;
+	public SpriteRenderer[] 	goMedaille;
+	public BoxCollider boxNextButton;
+	// Use this for initialization
+	void Start ()
+	{
+	// PageShop must still be active when this runs, or Find returns null and closing the shop
+	// throws.
+	goPageShop = GameObject.Find("PageShop");
+		
+	}
+	
+	void OnMouseUpAsButton ()
+	{
+		GameObject[] z = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
+		
+		foreach(GameObject p in z)
+		{
+			if (p.GetComponent<BoxCollider>())
+				p.GetComponent<BoxCollider>().enabled = true;
+				
+			if (p.GetComponent<ActiveButton>())
+				p.GetComponent<ActiveButton>().Activate = true;
+		}
+		// Restores the next button only as far as it was before the shop opened; without
+		// PageShopScore.instance its state is left untouched.
+		if(PageShopScore.instance)
+			if(!PageShopScore.instance.bBoxNextButtonActive)
+				boxNextButton.enabled = false;
+		foreach(SpriteRenderer p in goMedaille)
+		{
+			p.enabled = true;
+		}
+
+		// This end-of-game button stays unclickable after returning from the shop.
+		GameObject temp = GameObject.Find("BoutonFindePartie_03");
+		if(temp)
+			temp.GetComponent<BoxCollider>().enabled = false;
+
+		goPageShop.SetActive(false);
+
+		// The return button hides itself; PageShopScore shows it again the next time the shop
+		// opens.
+		gameObject.SetActive(false);
+		scoreAdd.guiText.enabled = true;
+
+	}
+
+	/// <summary>
+	/// Mirrors OnMouseUpAsButton for NGUI clicks; both paths must change together.
+	/// </summary>
+	void OnClick ()
+	{
+		GameObject[] z = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
+		
+		foreach(GameObject p in z)
+		{
+			if (p.GetComponent<BoxCollider>())
+				p.GetComponent<BoxCollider>().enabled = true;
+				
+			if (p.GetComponent<ActiveButton>())
+				p.GetComponent<ActiveButton>().Activate = true;
+		}
+		if(PageShopScore.instance)
+			if(!PageShopScore.instance.bBoxNextButtonActive)
+				boxNextButton.enabled = false;
+		foreach(SpriteRenderer p in goMedaille)
+		{
+			p.enabled = true;
+		}
+		
+		GameObject temp = GameObject.Find("BoutonFindePartie_03");
+		if(temp)
+			temp.GetComponent<BoxCollider>().enabled = false;
+		
+		goPageShop.SetActive(false);
+		
+		gameObject.SetActive(false);
+		scoreAdd.guiText.enabled = true;
+	}
+}

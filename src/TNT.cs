@@ -1,0 +1,99 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Explosive that blows up the first free animal to touch it and destroys every "HorsEnclos" object
+/// its enlarged sphere overlaps.
+/// </summary>
+public class TNT : MonoBehaviour
+{
+	public float TailleExplosion = 3f;
+	private Animator Anim;
+	private float TimerFix;
+	public float Duration = 2f;
+	public GameObject PrefabFumeeApparition;
+	private AudioSource Bruitage;
+	
+	private void Awake()
+	{
+		this.Bruitage = base.gameObject.GetComponent<AudioSource>();
+		this.Anim = base.gameObject.GetComponent<Animator>();
+	}
+	
+	private void Start()
+	{
+		this.TimerFix = Time.fixedTime;
+		UnityEngine.Object.Instantiate(this.PrefabFumeeApparition, base.transform.position, Quaternion.identity);
+	}
+	
+	private void OnTriggerStay(Collider other)
+	{
+		if (other.gameObject.name.Length > 6)
+		{
+			string a = other.gameObject.name.Substring(0, 6);
+			if (a == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked)
+			{
+				// The radius grows to TailleExplosion before Explose runs, because Explose reads
+				// the collider bounds to find victims.
+				base.gameObject.GetComponent<SphereCollider>().radius = this.TailleExplosion;
+				this.Explose();
+				// The collider is turned off after the blast so the explosion triggers only once.
+				base.gameObject.GetComponent<SphereCollider>().enabled = false;
+			}
+		}
+	}
+	
+	private void Explose()
+	{
+		this.Anim.SetBool("Explosion", true);
+		if (PlayerPrefs.GetInt("BoutonSons") != 0)
+		{
+			this.Bruitage.Play();
+		}
+		// The scale is reset so the enlarged radius is not scaled again when it is turned into
+		// world bounds.
+		base.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject[] array = GameObject.FindGameObjectsWithTag("HorsEnclos");
+		GameObject[] array2 = array;
+		for (int i = 0; i < array2.Length; i++)
+		{
+			GameObject gameObject = array2[i];
+			// Victims are found by overlapping bounds (axis-aligned boxes), not by a true sphere
+			// test, so objects near the corners count too.
+			Bounds bounds = gameObject.GetComponent<Renderer>().bounds;
+			Bounds bounds2 = base.gameObject.GetComponent<SphereCollider>().GetComponent<Collider>().bounds;
+			if (bounds.Intersects(bounds2) && gameObject != null)
+			{
+				UnityEngine.Object.Instantiate(gameObject.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, gameObject.transform.position, Quaternion.identity);
+				ControlAnimal component = gameObject.GetComponent<ControlAnimal>();
+				// This only guards objects that have no ControlAnimal; the popup line above has
+				// already read from it.
+				if (component)
+				{
+					component.IsMoving = false;
+					component.CanPick = false;
+					component.flagAdetruire = true;
+					component.state = ControlAnimal.MovementState.Explose;
+					// The victim is moved to a different sorting layer before it is destroyed.
+					gameObject.GetComponent<Renderer>().sortingLayerName = "DessusEnclos";
+					gameObject.GetComponent<Renderer>().sortingOrder = -1;
+					gameObject.GetComponent<SphereCollider>().enabled = false;
+					UnityEngine.Object.Destroy(gameObject);
+				}
+			}
+		}
+		UnityEngine.Object.Destroy(base.gameObject, 0.8f);
+	}
+	
+	private void Update()
+	{
+		// With Duration = 2, an untouched TNT vanishes with smoke about 2 s after Start.
+		if (Time.fixedTime > this.TimerFix + this.Duration)
+		{
+			UnityEngine.Object.Instantiate(this.PrefabFumeeApparition, base.transform.position, Quaternion.identity);
+			this.TimerFix = Time.fixedTime;
+			base.gameObject.GetComponent<SphereCollider>().enabled = false;
+			UnityEngine.Object.Destroy(base.gameObject, 0.2f);
+		}
+	}
+}
