@@ -53,7 +53,7 @@ public class AspectRatio : MonoBehaviour
 				if(GameObject.Find("BoutonRetour").GetComponent<StartSceneNGUI>()) NomAffScene = GameObject.Find("BoutonRetour").GetComponent<StartSceneNGUI>().NomScene;
 				if(Ambiance.instance){
 					if (NomAffScene == "SceneChoixDifficulty"){
-						Ambiance.instance.ChangeScene("Acceuil");
+						Ambiance.instance.ChangeScene("Accueil");
 					} else if (NomAffScene == "SceneChoixLevel"){
 						// Level-choice music is keyed by scene name plus the current mode.
 						Ambiance.instance.ChangeScene(NomAffScene+PlayerPrefs.GetString("Mode"));

@@ -52,7 +52,7 @@ public class StartScene : MonoBehaviour
 			if(ChoixMode && gameObject.name != "Classic")
 					Ambiance.instance.ChangeScene(NomScene + gameObject.name);
 			else if(NomScene == "SceneChoixDifficulty")
-					Ambiance.instance.ChangeScene("Acceuil");
+					Ambiance.instance.ChangeScene("Accueil");
 			else if(NomScene =="SceneChoixLevel")
 					Ambiance.instance.ChangeScene(NomScene + PlayerPrefs.GetString("Mode"));
 

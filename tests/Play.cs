@@ -33,6 +33,12 @@ static class Play
         Engine.Frame();
     }
 
+    /// <summary>Whether the object's collider takes taps.</summary>
+    public static bool Clickable(string name)
+    {
+        return GameObject.Find(name).GetComponent<Collider>().enabled;
+    }
+
     /// <summary>The look line of the object at this path, or null when it shows nothing.</summary>
     public static string Shown(string path)
     {

@@ -159,10 +159,12 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool enableEmission = true;
-        [NonSerialized] internal int emitted;
         public bool playing;
-        public void Emit(int count) { emitted += count; }
+        [NonSerialized] internal readonly List<(float time, int count)> bursts = new List<(float, int)>();
+        public void Emit(int count) { bursts.Add((Time.realtimeSinceStartup, count)); }
         public void Play() { playing = true; }
+        /// <summary>Particles live one second.</summary>
+        internal int alive { get { return bursts.Where(b => Time.realtimeSinceStartup - b.time < 1).Sum(b => b.count); } }
     }
 
     public class Camera : Behaviour

@@ -168,6 +168,8 @@ namespace UnityEngine
                 TextMesh tm = go.GetComponent<TextMesh>();
                 MeshRenderer mr = go.GetComponent<MeshRenderer>();
                 if (tm && tm.text != "" && (!mr || mr.enabled) && Visible(go.layer)) parts.Add("text \"" + tm.text + "\"");
+                ParticleSystem ps = go.GetComponent<ParticleSystem>();
+                if (ps && (ps.alive > 0 || ps.playing && ps.enableEmission)) parts.Add("particles" + (ps.alive > 0 ? " " + ps.alive : ""));
                 foreach (AudioSource s in go.components.OfType<AudioSource>())
                     if (s.playing && AudioListener.volume > 0) parts.Add("plays " + s.clip.name + (s.pitch != 1 ? " pitch " + s.pitch : ""));
                 if (parts.Count == 0) continue;
