@@ -11,11 +11,16 @@ public static partial class Scenes
     static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
     static readonly Dictionary<string, AudioClip> clips = new Dictionary<string, AudioClip>();
     static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+    static readonly string[] Worlds = { "World1Vache", "World2Plage", "World3Poisson", "World4Glace", "World5Ferme", "World6Foret", "World7Jungle", "World8Ciel" };
+    static readonly string[] ModeNames = { "Classic", "Fun", "Warrior" };
 
     public static void Register()
     {
         Engine.Scenes["Intro"] = Intro;
         Engine.Scenes["Accueil"] = Accueil;
+        Engine.Scenes["SceneChoixDifficulty"] = SceneChoixDifficulty;
+        Engine.Scenes["SceneChoixLevel"] = SceneChoixLevel;
+        RegisterWorlds();
     }
 
     // ---- helpers ----
@@ -118,14 +123,15 @@ public static partial class Scenes
 
         GameObject musics = Make("Musics");
         Add<Music>(musics);
+        Add<AudioSource>(musics);
         Sound(Make("Tidy up 1", 0, 0, musics, "Musique"), "Tidy up 1", 12, true);
         Sound(Make("Tidy up 2", 0, 0, musics, "Musique"), "Tidy up 2", 40, false, true);
         Sound(Make("Tidy up 3", 0, 0, musics, "Musique"), "Tidy up 3", 40, true, true);
         GameObject ambiance = Make("Ambiance", 0, 0, musics, "Ambiance");
         Sound(ambiance, "Accueil", 20, true, true);
-        string[] worlds = { "World1Vache", "World2Plage", "World3Poisson", "World4Glace", "World5Ferme", "World6Foret", "World7Jungle", "World8Ciel" };
-        var names = new List<string> { "Accueil", "SceneChoixLevelClassic", "SceneChoixLevelFun", "SceneChoixLevelWarrior" };
-        foreach (string w in worlds) names.AddRange(new[] { w, w + "Warrior" });
+        var names = new List<string> { "Accueil" };
+        names.AddRange(ModeNames.Select(m => "SceneChoixLevel" + m));
+        foreach (string w in Worlds) names.AddRange(new[] { w, w + "Warrior" });
         Add<Ambiance>(ambiance, a => a.AllAmbiance = names.Select(n => Clip(n, 20)).ToArray());
 
         Add<ResetScore>(Make("ResetScore"));
@@ -184,11 +190,7 @@ public static partial class Scenes
         aideEN.SetActive(false);
 
         // Coins, the info page with its credits, and the back button shared with the shop.
-        GameObject cagnotte = Make("Cagnotte", -6, 2.5f, null, null, 0, -1);
-        Add<GUIText>(cagnotte);
-        Add<Cagnotte>(cagnotte);
-        Show(Make("CagnotteIcone", -1, 0, cagnotte), "Piece");
-        Add<GUIText>(Make("Piece", -7.5f, 2.5f), t => t.text = "x");
+        Coins();
         Show(Make("PageInfo", 0, 0, null, null, 0, 1), "PageInfo", false, 16, 10);
         foreach (var (name, y) in new[] { ("TexteCredits", -2f), ("TexteCredits2", -11f) })
         {
@@ -211,6 +213,16 @@ public static partial class Scenes
         Add<FenetreExit>(Button("BoutonSortie", 7, -4));
 
         Shop(Button("Shop", -7, -2.5f));
+    }
+
+    /// <summary>The saved coins, with their icon, and the "Piece" label beside them.</summary>
+    static void Coins()
+    {
+        GameObject cagnotte = Make("Cagnotte", -6, 2.5f, null, null, 0, -1);
+        Add<GUIText>(cagnotte);
+        Add<Cagnotte>(cagnotte);
+        Show(Make("CagnotteIcone", -1, 0, cagnotte), "Piece");
+        Add<GUIText>(Make("Piece", -7.5f, 2.5f), t => t.text = "x");
     }
 
     static void SoundButton(string name, float x, float y, GameObject parent = null, string tag = "BoutonAcceuil")

@@ -62,6 +62,11 @@ namespace UnityEngine
         public static void Load(string scene)
         {
             Application.pendingLevel = null;
+            if (!Scenes.ContainsKey(scene))
+            {
+                Output("Level '" + scene + "' couldn't be loaded because it has not been added to the build settings.");
+                return;
+            }
             Application.isLoadingLevel = true;
             foreach (GameObject go in objects.ToList())
                 if (go.live && !go.Root().kept && go.transform.parent == null) DestroyNow(go);
