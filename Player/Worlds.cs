@@ -82,7 +82,7 @@ public static partial class Scenes
             Add<BruitageAnimal>(p, b => b.ListAudio = new[] { Clip("Cri1", 0.5f), Clip("Cri2", 0.5f) });
             Add<VitesseAnimauxWarrior>(p, v => v.vitesse = 2.5f);
             // The fish of World3Poisson shows while held; elsewhere a tail follows the body.
-            GameObject child = Make(world == 3 ? "Poisson" : "Queue", 0, 0, p);
+            GameObject child = Make(world == 3 ? "Poisson" : "Queue", 0, 0, p, null, 10);
             Show(child, (world == 3 ? "Poisson" : "Queue") + side, world == 3);
             Add<Animator>(child);
             if (world == 3) Add<MultiAnimPoisson>(child);
@@ -120,7 +120,7 @@ public static partial class Scenes
 
         foreach (var (side, x, y, inner) in new[] { ("Gauche", -6.7f, 1.5f, 1f), ("Droit", 6.7f, -2.25f, -1f) })
         {
-            GameObject pen = Make("Enclos" + side, x, y);
+            GameObject pen = Make("Enclos" + side, x, y, null, null, 9);
             Show(pen, "Enclos" + side, true, 3, 3);
             Add<OscilleVertical>(pen, o => { o.speed = 0.5f; o.TempAvantSpeedUp = 30; o.SpeedUp = 1; });
             Zone("DropEnclos" + side, 0, 0, 3, 3, pen);
@@ -191,6 +191,22 @@ public static partial class Scenes
                 Add<particles>(p);
             });
         });
+        switch (number)
+        {
+            case 1:
+                Add<Rotation>(Show(Make("Moulin", 0, 4.2f), "Moulin").gameObject, r => r.VitesseRotation = 0.7f);
+                break;
+            case 4:
+            case 6:
+                Show(Make("Trou", 3, -1, null, "Trou"), "Trou", true, 1.5f, 1.5f);
+                break;
+            case 7:
+                GameObject platform = Make("Plateforme", 0, 0, null, null, Zones);
+                Show(platform, "Plateforme", true, 3, 3);
+                Box(platform, 3, 3, true, true, 2);
+                Add<Platform>(platform, r => r.VitesseRotation = 0.5f);
+                break;
+        }
         GameObject spawns = Make("SpawnManager");
         Add<SpawnManager>(spawns, s =>
         {

@@ -6,8 +6,12 @@ using Xunit;
 
 public class AccueilTests
 {
+    /// <summary>Home, with the music as the menus leave it (not in game, not paused).</summary>
     static void Home(int sound = 2)
     {
+        Play.Run();
+        Music.instance.isInGame = false;
+        Music.instance.pause = false;
         PlayerPrefs.SetInt("BoutonSons", sound);
         Play.Scene("Accueil");
     }
@@ -33,7 +37,7 @@ public class AccueilTests
         Play.Run("tap BoutonSonAccueil");
         Assert.Equal(1, PlayerPrefs.GetInt("BoutonSons"));
         Assert.Contains("sprite Son1", Play.Shown("BoutonSonAccueil"));
-        Assert.True(Heard("Accueil"));
+        Assert.Contains(" plays ", Play.Shown("MusicGlobal/Ambiance"));
         Assert.DoesNotContain(Engine.Look(), l => l.Contains("Tidy up"));
 
         Play.Run("tap BoutonSonAccueil");
@@ -45,7 +49,7 @@ public class AccueilTests
         Assert.Equal(2, PlayerPrefs.GetInt("BoutonSons"));
         Assert.Equal(1, AudioListener.volume);
         Assert.True(Heard("Tidy up 1"));
-        Assert.False(Heard("Accueil"));
+        Assert.Null(Play.Shown("MusicGlobal/Ambiance"));
 
         Home(1);
         Assert.Contains("sprite Son1", Play.Shown("BoutonSonAccueil"));

@@ -33,6 +33,27 @@ static class Play
         Engine.Frame();
     }
 
+    /// <summary>Enters a world in a mode, as level choice does, with the sound setting given.</summary>
+    public static void World(string world, string mode = "Classic", int sound = 2)
+    {
+        PlayerPrefs.SetString("Mode", mode);
+        PlayerPrefs.SetInt("BoutonSons", sound);
+        Scene(world);
+    }
+
+    /// <summary>The loose animals of one colour ("Droit" or "Gauche", or "" for both).</summary>
+    public static GameObject[] Loose(string side = "")
+    {
+        return GameObject.FindGameObjectsWithTag("HorsEnclos").Where(a => a.name.StartsWith("Animal" + side)).ToArray();
+    }
+
+    /// <summary>Waits until a loose animal of that colour exists, and returns it.</summary>
+    public static GameObject NextLoose(string side)
+    {
+        for (int i = 0; i < 20 * 60 && Loose(side).Length == 0; i++) Engine.Frame();
+        return Loose(side).First();
+    }
+
     /// <summary>Whether the object's collider takes taps.</summary>
     public static bool Clickable(string name)
     {
