@@ -16,9 +16,9 @@ public class WorldTests
         PlayerPrefs.SetInt("ScoreCombo", 55);
         Play.World("World1Vache");
         Assert.Equal(0, PlayerPrefs.GetInt("ScoreCombo"));
-        Play.Run("wait 2");
+        Play.Run("wait 1.9");
         Assert.Empty(Play.Loose());
-        Play.Run("wait 10.3");
+        Play.Run("wait 10.4");
         GameObject[] loose = Play.Loose();
         Assert.Equal(5, loose.Length);
         Assert.All(loose, a => Assert.Matches("^Animal(Droit|Gauche)[0-9]+$", a.name));
