@@ -46,6 +46,7 @@ public static class Program
             case "key":
                 Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
                 Engine.Frame();
+                Engine.Frame();
                 break;
             case "friends":
                 FB.PickedFriends = words.Skip(1).ToArray();

@@ -238,7 +238,13 @@ public static partial class Scenes
     /// <summary>The shop page (hidden by its button at start): the animal carousel, buying, invites.</summary>
     static void Shop(GameObject button)
     {
-        GameObject page = Make("PageShop", 0, 0, null, null, 0, 1);
+        ShopPage(null, 1);
+        Add<PageShop>(button);
+    }
+
+    static GameObject ShopPage(GameObject parent, float z)
+    {
+        GameObject page = Make("PageShop", 0, 0, parent, null, 0, z);
         Show(page, "PageShop", true, 16, 10);
         GameObject animal = Make("PageShopAnimaux", 0, 0.5f, page, null, 0, -1);
         Show(animal, "AnimauxShop1", true, 4, 4);
@@ -252,6 +258,6 @@ public static partial class Scenes
         GameObject invite = Button("FacebookInvite", 4, -3, page, null, -1);
         Add<FacebookTools>(invite);
         Add<GUIText>(Make("FacebookInviteTexte", 0, 0, invite));
-        Add<PageShop>(button);
+        return page;
     }
 }

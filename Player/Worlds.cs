@@ -113,20 +113,22 @@ public static partial class Scenes
         Make("SpawnGauche", -2, -4.4f).transform.localEulerAngles = new Vector3(0, 0, 180);
         Zone("PorteHaut", 2, 3.5f, 2.5f, 0.3f);
         Zone("PorteBas", -2, -3.5f, 2.5f, 0.3f);
-        Zone("MurHaut", 0, 5.5f, 18, 1);
-        Zone("MurBas", 0, -5.5f, 18, 1);
-        Zone("MurGauche", -8.8f, 0, 1, 12);
-        Zone("MurDroit", 8.8f, 0, 1, 12);
+        Zone("MurHaut", 0, 6.5f, 24, 3);
+        Zone("MurBas", 0, -6.5f, 24, 3);
+        Zone("MurGauche", -9.8f, 0, 3, 16);
+        Zone("MurDroit", 9.8f, 0, 3, 16);
 
-        foreach (var (side, x, y, inner) in new[] { ("Gauche", -6.7f, 1.5f, 1f), ("Droit", 6.7f, -2.25f, -1f) })
+        // The left pen hangs below its point (y 0 to 3), the right one stands above it (y -4.5 to
+        // 0), so that both stay in the field.
+        foreach (var (side, x, y, inner, below) in new[] { ("Gauche", -6.7f, 1.5f, 1f, -1.25f), ("Droit", 6.7f, -2.25f, -1f, 1.55f) })
         {
             GameObject pen = Make("Enclos" + side, x, y, null, null, 9);
-            Show(pen, "Enclos" + side, true, 3, 3);
             Add<OscilleVertical>(pen, o => { o.speed = 0.5f; o.TempAvantSpeedUp = 30; o.SpeedUp = 1; });
-            Zone("DropEnclos" + side, 0, 0, 3, 3, pen);
-            Zone("MurEnclos" + side, inner * 1.6f, 0, 0.2f, 3.4f, pen);
-            Zone("MurEnclosHaut", 0, 1.6f, 3.4f, 0.2f, pen);
-            Zone("MurEnclosBas", 0, -1.6f, 3.4f, 0.2f, pen);
+            Show(Make("Barre", 0, below, pen, null, 9), "Enclos" + side, true, 3, 2.5f);
+            Zone("DropEnclos" + side, 0, below, 3, 2.5f, pen);
+            Zone("MurEnclos" + side, inner * 1.6f, below, 0.2f, 2.9f, pen);
+            Zone("MurEnclosHaut", 0, below + 1.35f, 3.4f, 0.2f, pen);
+            Zone("MurEnclosBas", 0, below - 1.35f, 3.4f, 0.2f, pen);
         }
 
         GameObject pauseButton = Make("BoutonPause", 7.5f, 4.3f, null, "ADesactiver", 0, -2);
@@ -236,9 +238,110 @@ public static partial class Scenes
         });
     }
 
-    /// <summary>The score menu that the end of a round brings.</summary>
+    /// <summary>
+    /// The score menu that the end of a round brings: the counted total, combo, best-score and medal
+    /// signs, the four end buttons, the shop, sharing and the Warrior badge.
+    /// </summary>
     static GameObject MenuScorePrefab()
     {
-        return Prefab("MenuScore", p => Show(p, "MenuScore", true, 12, 8));
+        return Prefab("MenuScore", p =>
+        {
+            p.transform.localPosition = new Vector3(0, 0, -5);
+            Show(p, "MenuScore", true, 12, 8);
+            Sound(p, "Compte", 0.3f);
+            Add<ParticleSystem>(p);
+            GameObject total = Make("ScoreTotal", 0, 2, p);
+            Add<GUIText>(total, t => { t.text = "0"; t.color = new Color(1, 0.8f, 0.1f, 1); });
+            Add<FonduText>(total);
+            Add<FonduCurrentScore>(Add<GUIText>(Make("TexteScore", -2, 2, p), t => t.text = "Score").gameObject);
+            SpriteRenderer combo = Show(Make("Combo", 2, 2, p), "ComboScore", false);
+            GameObject hiScore = Make("HiScore", 3, 3, p);
+            Show(hiScore, "HiScore");
+            Sound(hiScore, "HiScore", 1);
+            var medals = new GameObject[3];
+            string[] names = { "MedailleBronze", "MedailleArgent", "MedailleOr" };
+            for (int i = 0; i < 3; i++)
+            {
+                medals[i] = Make(names[i], -2 + 2 * i, 0.5f, p);
+                Show(medals[i], names[i]);
+                Add<FonduScore>(medals[i]);
+            }
+            GameObject medalSound = Make("BruitageMedaille", 0, 0, p);
+            Sound(medalSound, "Medaille", 0.5f);
+
+            GameObject[] buttons = new[] { "BoutonFindePartie_0", "BoutonFindePartie_1", "BoutonFindePartie_2", "BoutonFindePartie_03" }
+                .Select((n, i) => Button(n, -3 + 2 * i, -2, p, "BoutonAcceuil", -1)).ToArray();
+            foreach (GameObject b in buttons.Take(3))
+            {
+                b.GetComponent<BoxCollider>().enabled = false;
+                Add<Zoom>(b, z => { z.VitesseZoom = 5; z.enabled = b.name != "BoutonFindePartie_2"; });
+            }
+            var activeButtons = buttons.Take(3).Select(b => Add<ActiveButton>(b)).ToArray();
+            Add<StartScene>(buttons[0], s => s.NomScene = "SceneChoixLevel");
+            Add<RestartLevelEndGame>(buttons[1]);
+            GameObject next = buttons[2];
+            next.GetComponent<SpriteRenderer>().color = new Color(0.5f, 0.5f, 0.5f, 1);
+            activeButtons[2].enabled = false;
+            Sound(next, "Suivant", 0.5f);
+            Add<NextLevel>(next, n => { n.ScriptZoom = next.GetComponent<Zoom>(); n.ScriptActiveButton = activeButtons[2]; });
+            Add<StartScene>(next, s => s.isNextButton = true);
+            Add<EndScore>(buttons[3]);
+
+            GameObject coins = Make("ChiffreCagnotte", -5, 3, p);
+            GUIText coinsText = Add<GUIText>(coins);
+            Add<Cagnotte>(coins);
+            SpriteRenderer[] medalSprites = medals.Select(m => m.GetComponent<SpriteRenderer>()).ToArray();
+            GameObject back = Button("BoutonRetourShop", -5, -3, p, null, -2.5f);
+            Add<PageShopScoreRetour>(back, r =>
+            {
+                r.scoreAdd = total;
+                r.goMedaille = medalSprites;
+                r.boxNextButton = next.GetComponent<BoxCollider>();
+            });
+            ShopPage(p, -1.5f);
+            Add<PageShopScore>(Button("ShopScore", 5, -2, p, "BoutonAcceuil", -1), s =>
+            {
+                s.scoreAdd = total;
+                s.goMedaille = medalSprites;
+                s.boxNextButton = next.GetComponent<BoxCollider>();
+            });
+            GameObject share = Button("FacebookShare", 5, 0, p, "BoutonAcceuil", -1);
+            GameObject blocking = Make("BlocageFacebook", 0, 0, p, null, 0, -3);
+            Add<FacebookToolsScore>(share, f => f.BC = Box(blocking, 12, 8, false));
+            GameObject badge = Make("WARRIOR", 0, 1, p, null, 0, -3);
+            Show(badge, "WARRIOR", true, 6, 3);
+            Box(badge, 6, 3);
+            Add<UnlockedFunOrWarrior>(badge, u => u.ChiffreCagnotte = coinsText);
+
+            Add<MenuScore>(p, m =>
+            {
+                m.ScoreTotal = total;
+                m.SpriteCombo = combo;
+                m.HiScore = hiScore;
+                m.MedailleBronze = medals[0];
+                m.MedailleArgent = medals[1];
+                m.MedailleOr = medals[2];
+                m.TempMedaille = 0.5f;
+                m.SpriteBoutonSuivant = next.GetComponent<SpriteRenderer>();
+                m.BoxBoutonSuivant = next.GetComponent<BoxCollider>();
+                m.ZoomBoutonSuivant = next.GetComponent<Zoom>();
+                m.SoundBoutonSuivant = next.GetComponent<AudioSource>();
+                m.BoutonsMenuScore = activeButtons.Take(2).ToArray();
+                m.BruitageMedaille = medalSound.GetComponent<AudioSource>();
+                m.GoUnlocked = badge;
+                m.PrefabEndGame = Prefab("EndGame", e =>
+                {
+                    e.transform.localPosition = new Vector3(0, 0, -5);
+                    Show(e, "EndGame", true, 12, 8);
+                    Add<EndGame>(Button("BoutonEndGame", 0, -2, e, null, -1));
+                });
+                m.PrefabParticlesCagnotte = Prefab("ParticlesCagnotte", c =>
+                {
+                    Add<ParticleSystem>(c, s => s.playing = true);
+                    Animated(c, 1, "DestroyAnime");
+                    Add<DestroyFinAnime>(c);
+                });
+            });
+        });
     }
 }

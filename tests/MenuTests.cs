@@ -119,11 +119,12 @@ public class MenuTests
 
         PlayerPrefs.SetInt("ScoreWorld1VacheFun", 900);
         PlayerPrefs.SetInt("MedailleWorld1VacheFun", 1);
+        PlayerPrefs.SetInt("ScoreWorld3PoissonFun", 0);
         Menu("SceneChoixLevel", "Fun");
         Assert.NotNull(Play.Shown("Ngui/World2Plage/Etat/Lock"));
         Assert.False(Play.Clickable("World2Plage"));
         Assert.Contains("sprite MedailleBronze", Play.Shown("Ngui/World1Vache/Etat/Medaille"));
-        Assert.Contains("text \"0\"", Play.Shown("Ngui/World2Plage/Etat/Score"));
+        Assert.Contains("text \"0\"", Play.Shown("Ngui/World3Poisson/Etat/Score"));
     }
 
     [Fact]

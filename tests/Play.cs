@@ -26,9 +26,10 @@ static class Play
         foreach (string c in commands) Program.Do(c);
     }
 
-    /// <summary>Loads a scene as the game's LoadLevel does, then runs its first frame.</summary>
+    /// <summary>Loads a scene as the game's LoadLevel does, then runs its first frame; chance starts over.</summary>
     public static void Scene(string name)
     {
+        UnityEngine.Random.seed = 0;
         Engine.Load(name);
         Engine.Frame();
     }
@@ -47,12 +48,14 @@ static class Play
         return GameObject.FindGameObjectsWithTag("HorsEnclos").Where(a => a.name.StartsWith("Animal" + side)).ToArray();
     }
 
-    /// <summary>Waits until a loose animal of that colour exists, and returns it.</summary>
+    /// <summary>Waits until a loose healthy animal of that colour exists, and returns it.</summary>
     public static GameObject NextLoose(string side)
     {
-        for (int i = 0; i < 20 * 60 && Loose(side).Length == 0; i++) Engine.Frame();
-        return Loose(side).First();
+        for (int i = 0; i < 20 * 60 && !Loose(side).Any(Healthy); i++) Engine.Frame();
+        return Loose(side).First(Healthy);
     }
+
+    static bool Healthy(GameObject animal) { return animal.GetComponent<Seek>() == null; }
 
     /// <summary>Whether the object's collider takes taps.</summary>
     public static bool Clickable(string name)

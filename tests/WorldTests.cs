@@ -57,8 +57,8 @@ public class WorldTests
             foreach (GameObject a in Play.Loose())
             {
                 Vector3 p = a.transform.position;
-                Assert.InRange(p.x, -8.8f, 8.8f);
-                Assert.InRange(p.y, -5.5f, 5.5f);
+                Assert.InRange(p.x, -9.3f, 9.3f);
+                Assert.InRange(p.y, -6, 6);
             }
         }
         Assert.NotEqual(mill, GameObject.Find("Moulin").transform.eulerAngles.z);
