@@ -21,7 +21,7 @@ public static partial class Scenes
     /// <summary>A wall or zone: a box trigger of the given size, behind what the player taps.</summary>
     static GameObject Zone(string name, float x, float y, float width, float height, GameObject parent = null)
     {
-        GameObject go = Make(name, x, y, parent, null, Zones);
+        GameObject go = Make(name, x, y, parent, null, Zones, 0.9f);
         Box(go, width, height, true, true, 2);
         return go;
     }
@@ -67,6 +67,9 @@ public static partial class Scenes
                 c.PrefabScoreAnimalPlusDix = ScorePopup("+10");
                 c.PrefabScoreAnimalMoinDix = ScorePopup("-10");
                 c.PrefabDisparitionMalade = Effect("DisparitionMalade", 0.5f);
+                c.PrefabGlacon = world == 4 ? Frozen("Glacon") : null;
+                c.PrefabFeuille = world == 6 ? Frozen("Feuille") : null;
+                c.PrefabSable = world == 7 ? Frozen("Sable") : null;
             });
             Add<MouseDrag>(p, m =>
             {
@@ -80,6 +83,7 @@ public static partial class Scenes
                 });
             });
             Add<BruitageAnimal>(p, b => b.ListAudio = new[] { Clip("Cri1", 0.5f), Clip("Cri2", 0.5f) });
+            Add<Detruit>(p);
             Add<VitesseAnimauxWarrior>(p, v => v.vitesse = 2.5f);
             // The fish of World3Poisson shows while held; elsewhere a tail follows the body.
             GameObject child = Make(world == 3 ? "Poisson" : "Queue", 0, 0, p, null, 10);
@@ -166,7 +170,8 @@ public static partial class Scenes
         Sound(Make("MusiqueFin"), "MusiqueFin", 4);
         GameObject clouds = Make("Nuages", 0, 3.5f);
         Show(clouds, "Nuages", true, 16, 2);
-        Add<Animator>(clouds);
+        Add<Animator>(clouds, a => a.clip = new AnimationClip(6, true, (0, "StartAnimTrue"), (3, "HalfPast"), (5.9f, "StartAnimFalse")));
+        Add<AnimationNuages>(clouds);
         GameObject warriorClouds = Make("NuagesWarrior", 0, 3.5f);
         Show(warriorClouds, "NuagesWarrior", true, 16, 2);
         Add<Animator>(warriorClouds);
@@ -179,6 +184,7 @@ public static partial class Scenes
         Add<MeshRenderer>(best, r => r.enabled = false);
         Add<TextMesh>(best);
         Add<WorldScoreGlobal>(best, w => w.Monde = "Score" + name);
+        Add<PositionScore>(best);
 
         GameObject manager = Make("ManagerAnimation");
         Sound(manager, "EnclosPlein", 1);
@@ -203,12 +209,13 @@ public static partial class Scenes
                 Show(Make("Trou", 3, -1, null, "Trou"), "Trou", true, 1.5f, 1.5f);
                 break;
             case 7:
-                GameObject platform = Make("Plateforme", 0, 0, null, null, Zones);
+                GameObject platform = Make("Plateforme", 0, 0, null, null, Zones, 0.9f);
                 Show(platform, "Plateforme", true, 3, 3);
                 Box(platform, 3, 3, true, true, 2);
                 Add<Platform>(platform, r => r.VitesseRotation = 0.5f);
                 break;
         }
+        Hazards(number);
         GameObject spawns = Make("SpawnManager");
         Add<SpawnManager>(spawns, s =>
         {
@@ -218,7 +225,7 @@ public static partial class Scenes
             s.AnimalGaucheOR = Animal("Gauche", true, number);
             s.NumWorld = number;
             s.Apparition1Sur = 3;
-            s.randSeekentreUnEt = 6;
+            s.randSeekentreUnEt = 3;
             s.TempDelai1 = 2;
             s.TailleTableaux = 3;
             s.TempDebit = new float[20];

@@ -57,6 +57,16 @@ static class Play
 
     static bool Healthy(GameObject animal) { return animal.GetComponent<Seek>() == null; }
 
+    /// <summary>Waits until an object of that name shows up, and returns it.</summary>
+    public static GameObject Await(string name, float seconds = 40)
+    {
+        for (int i = 0; i < seconds * 60 && !GameObject.Find(name); i++) Engine.Frame();
+        return GameObject.Find(name);
+    }
+
+    /// <summary>The round's score as the HUD shows it.</summary>
+    public static int Score() { return int.Parse(GameObject.Find("HUD/ScoreCurrent").guiText.text); }
+
     /// <summary>Whether the object's collider takes taps.</summary>
     public static bool Clickable(string name)
     {

@@ -19,7 +19,8 @@ namespace UnityEngine
                 return null;
             }
         }
-        public Bounds bounds { get { return WorldBounds(); } }
+        /// <summary>Empty when the collider is off, as the engine's are.</summary>
+        public Bounds bounds { get { return enabled && gameObject.activeInHierarchy ? WorldBounds() : new Bounds(); } }
         internal virtual Bounds WorldBounds() { return new Bounds(transform.position, Vector3.zero); }
 
         /// <summary>The axis-aligned world box of a local box, after the transform's scale and angle.</summary>

@@ -94,11 +94,11 @@ namespace UnityEngine
         /// <summary>Holds a key during the next frame.</summary>
         public static void Key(KeyCode key) { pendingKeys.Add(key); }
 
-        /// <summary>The screen point of an object: its collider's centre, else its position.</summary>
+        /// <summary>The screen point of an object: its enabled collider's centre, else its position.</summary>
         public static Vector3 ScreenPoint(GameObject go)
         {
             Collider c = go.GetComponent<Collider>();
-            Vector3 world = c ? c.bounds.center : go.transform.position;
+            Vector3 world = c && c.enabled ? c.bounds.center : go.transform.position;
             Camera cam = Camera.main;
             return cam ? cam.WorldToScreenPoint(world) : Vector3.zero;
         }
