@@ -56,23 +56,23 @@ public static partial class Scenes
                 {
                     Hazard(p, 0.6f);
                     Add<Animator>(p);
-                    Add<Renard>(p, r => r.TempEnJeu = 20);
-                }), 5, 7);
+                    Add<Renard>(p, r => r.TempEnJeu = 15);
+                }), 10, 14);
                 Spawner("ManagerPiegeTaupe", Prefab("PiegeTaupe", p =>
                 {
                     Hazard(p, 0.6f);
-                    Animated(p, 8, "DestroyAnime");
+                    Animated(p, 12, "DestroyAnime");
                     Add<DestroyFinAnime>(p);
-                }), 3, 5);
+                }), 15, 18);
+                break;
+            case 6:
+                Event(Storm("TempeteFeuille", t => { t.isGlacon = false; t.isFeuille = true; }), 12, 16);
                 Spawner("ManagerPiegeALoup", Prefab("PiegeALoup", p =>
                 {
                     Hazard(p, 0.6f);
                     Add<Animator>(p);
                     Add<PiegeALoup>(p, l => { l.Duration = 8; l.Effect = Smoke(); });
                 }), 9, 12);
-                break;
-            case 6:
-                Event(Storm("TempeteFeuille", t => { t.isGlacon = false; t.isFeuille = true; }), 12, 16);
                 Event(Prefab("Boule", p =>
                 {
                     Hazard(p, 0.8f);

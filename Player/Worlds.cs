@@ -224,7 +224,7 @@ public static partial class Scenes
             s.AnimalGauche = Animal("Gauche", false, number);
             s.AnimalGaucheOR = Animal("Gauche", true, number);
             s.NumWorld = number;
-            s.Apparition1Sur = 3;
+            s.Apparition1Sur = 2;
             s.randSeekentreUnEt = 3;
             s.TempDelai1 = 2;
             s.TailleTableaux = 3;

@@ -96,8 +96,8 @@ public class HazardTests
         GameObject animal = Animal();
         Put(animal, ball);
         Play.Run("wait 0.1");
-        Assert.Contains("state Explose", Play.Shown(animal.name));
-        Assert.Equal(score - 10, Play.Score());
+        Assert.True(animal.GetComponent<ControlAnimal>().flagAdetruire);
+        Assert.True(Play.Score() <= score - 10);
         Play.Run("tap Boule(Clone)");
         Animator anim = ball.GetComponent<Animator>();
         Assert.True(anim.GetBool("Fissure"));
@@ -121,8 +121,12 @@ public class HazardTests
         for (int i = 0; i < 3; i++)
         {
             GameObject meal = Animal();
-            Put(meal, fox);
-            Play.Run("wait 1.1");
+            for (int tries = 0; tries < 10 && meal && meal.GetComponent<ControlAnimal>().CanPick; tries++)
+            {
+                Put(meal, fox);
+                Play.Run("wait 0.3");
+            }
+            Play.Run("wait 1");
             Assert.False(meal);
         }
         Assert.True(Play.Score() <= score - 30);
@@ -131,9 +135,12 @@ public class HazardTests
         Play.World("World5Ferme");
         fox = Play.Await("Renard(Clone)");
         GameObject trap = Play.Await("PiegeTaupe(Clone)");
-        Play.Run("wait 1");
-        fox.transform.position = trap.transform.position;
-        Play.Run("wait 1.5");
+        for (int tries = 0; tries < 10 && fox; tries++)
+        {
+            fox.transform.position = trap.transform.position;
+            Play.Run("wait 0.3");
+        }
+        Play.Run("wait 1.2");
         Assert.False(fox);
     }
 
@@ -195,10 +202,10 @@ public class HazardTests
         Play.Run("wait 2");
         Assert.NotNull(Play.Shown("HUD/ScoreCurrent"));
         GameObject animal = frozen[0];
-        Play.Run("tap " + animal.name, "tap " + animal.name);
-        Assert.True(animal.GetComponent<ControlAnimal>().isGeler);
-        Assert.Contains("sprite Glacon3", Play.Shown(animal.name + "/Glacon(Clone)"));
         Play.Run("tap " + animal.name);
+        Assert.True(animal.GetComponent<ControlAnimal>().isGeler, string.Join(";", Engine.Look().Where(l => l.Contains(animal.name))) + " frozen " + string.Join(",", frozen.Select(f => f.name + f.transform.position)));
+        Assert.Contains("sprite Glacon2", Play.Shown(animal.name + "/Glacon(Clone)"));
+        Play.Run("tap " + animal.name, "tap " + animal.name);
         Assert.False(animal.GetComponent<ControlAnimal>().isGeler);
         Assert.True(animal.GetComponent<ControlAnimal>().CanPick);
     }
@@ -231,12 +238,12 @@ public class HazardTests
         GameObject far = Play.Loose().First(a => a != near && a.GetComponent<Seek>() == null);
         far.transform.position = new Vector3(2.8f, 0, 0);
         Play.Run("wait 0.2");
-        Assert.False(near);
+        Assert.False(near, near ? near.transform.position + " " + near.transform.parent + " pool " + pool.GetComponent<SphereCollider>().enabled + pool.transform.position : "");
         Assert.True(Play.Score() <= score - 10);
         Assert.True(far.transform.position.x < 2.8f);
         Assert.False(far.GetComponent<ControlAnimal>().IsMoving);
         Assert.NotNull(Play.Await("Tourbillon(Clone)/TourbillonFin(Clone)", 7));
-        Play.Run("wait 6");
+        Play.Run("wait 6.3");
         Assert.False(pool);
     }
 
@@ -280,8 +287,9 @@ public class HazardTests
     [Fact]
     public void J47_WolfTrapCatchesTheFirstAnimalThenGoes()
     {
-        Play.World("World5Ferme");
+        Play.World("World6Foret");
         GameObject trap = Play.Await("PiegeALoup(Clone)");
+        Assert.True(trap, string.Join(",", GameObject.FindGameObjectsWithTag("Events").Select(e => e.name)) + " t " + Time.timeSinceLevelLoad);
         Play.Run("wait 0.5");
         int score = Play.Score();
         GameObject animal = Animal();

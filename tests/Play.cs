@@ -48,14 +48,19 @@ static class Play
         return GameObject.FindGameObjectsWithTag("HorsEnclos").Where(a => a.name.StartsWith("Animal" + side)).ToArray();
     }
 
-    /// <summary>Waits until a loose healthy animal of that colour exists, and returns it.</summary>
+    /// <summary>Waits until a loose healthy animal of that colour stands clear of the others (so that a press takes it), and returns it.</summary>
     public static GameObject NextLoose(string side)
     {
-        for (int i = 0; i < 20 * 60 && !Loose(side).Any(Healthy); i++) Engine.Frame();
-        return Loose(side).First(Healthy);
+        for (int i = 0; i < 20 * 60 && !Loose(side).Any(Takeable); i++) Engine.Frame();
+        return Loose(side).FirstOrDefault(Takeable) ?? throw new InvalidOperationException("no loose animal " + side);
     }
 
-    static bool Healthy(GameObject animal) { return animal.GetComponent<Seek>() == null; }
+    static bool Takeable(GameObject animal)
+    {
+        Vector3 p = animal.transform.position;
+        return animal.GetComponent<Seek>() == null && !animal.GetComponent<ControlAnimal>().isGeler && Math.Abs(p.y) < 4.2f
+            && Loose().All(other => other == animal || Vector3.Distance(other.transform.position, p) > 1);
+    }
 
     /// <summary>Waits until an object of that name shows up, and returns it.</summary>
     public static GameObject Await(string name, float seconds = 40)

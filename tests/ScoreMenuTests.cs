@@ -6,7 +6,7 @@ using Xunit;
 
 public class ScoreMenuTests
 {
-    /// <summary>Plays a round worth 10 points plus 800 combo points a space key, ended by a wrong pen.</summary>
+    /// <summary>Plays a round worth 10 points plus 800 combo points a space key, ended by a wrong pen (or by the world's own hazards).</summary>
     static void Round(string world, string mode, int spaces)
     {
         PlayerPrefs.SetInt("Score" + world + mode, 0);
@@ -14,7 +14,13 @@ public class ScoreMenuTests
         Play.World(world, mode);
         for (int i = 0; i < spaces; i++) Play.Run("key space");
         Play.Run("drag " + Play.NextLoose("Gauche").name + " DropEnclosGauche");
-        Play.Run("drag " + Play.NextLoose("Gauche").name + " DropEnclosDroit", "wait 2.2");
+        for (int i = 0; i < 20 * 60 && GameObject.Find("SpawnManager").GetComponent<SpawnManager>().enabled; i++)
+        {
+            GameObject wrong = Play.Loose("Gauche").FirstOrDefault(a => a.GetComponent<Seek>() == null && !Play.Loose().Any(o => o != a && Vector3.Distance(o.transform.position, a.transform.position) < 1));
+            if (wrong) Play.Run("drag " + wrong.name + " DropEnclosDroit");
+            else Engine.Frame();
+        }
+        Play.Run("wait 2.2");
     }
 
     static string Total() { return GameObject.Find("MenuScore(Clone)/ScoreTotal").guiText.text; }

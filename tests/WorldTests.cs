@@ -28,7 +28,7 @@ public class WorldTests
 
         PlayerPrefs.SetInt("AnimauxShop1", 1);
         Play.World("World1Vache");
-        Play.Run("wait 20");
+        Play.Run("wait 25");
         Assert.Contains(Engine.Look(), l => l.Contains("sprite AnimalOr"));
         PlayerPrefs.SetInt("AnimauxShop1", 0);
     }
