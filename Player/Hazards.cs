@@ -18,7 +18,7 @@ public static partial class Scenes
             case 2:
                 Sound(Make("Requin_a"), "Requin_a", 6);
                 Show(Make("RequinRode", 0, 0, null, null, 0, 2), "RequinRode", true, 16, 10);
-                Event(Shark(), 4, 6, true);
+                Event(Shark(), 12, 15, true);
                 Spawner("ManagerCadeaux", Prefab("CadeauxBronze", p =>
                     Add<CadeauxBronze>(Gift(p), c => { c.Duration = 8; c.PrefabFumeeApparition = Smoke(); })), 4, 6);
                 Spawner("ManagerCadeauxArgent", Prefab("CadeauxArgent", p =>
@@ -122,7 +122,7 @@ public static partial class Scenes
         p.tag = "Events";
         Show(p, p.name);
         Add<SphereCollider>(p, c => { c.radius = radius; c.isTrigger = true; });
-        Add<Rigidbody>(p, r => r.isKinematic = true);
+        Add<Rigidbody>(p);
         Sound(p, p.name, 1);
     }
 

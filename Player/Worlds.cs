@@ -57,7 +57,7 @@ public static partial class Scenes
             Show(p, (golden ? "AnimalOr" : "Animal") + side + world);
             Add<Animator>(p);
             Add<SphereCollider>(p, c => { c.radius = 0.5f; c.isTrigger = true; });
-            Add<Rigidbody>(p, r => r.isKinematic = true);
+            Add<Rigidbody>(p);
             Add<ControlAnimal>(p, c =>
             {
                 c.Speed = 1.5f;

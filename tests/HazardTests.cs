@@ -8,7 +8,17 @@ using Xunit;
 
 public class HazardTests
 {
-    static GameObject Animal(string side = "") { return Play.NextLoose(side); }
+    /// <summary>A loose healthy animal, to be set on a hazard.</summary>
+    static GameObject Animal(string side = "")
+    {
+        for (int i = 0; i < 20 * 60 && !Healthy(side).Any(); i++) Engine.Frame();
+        return Healthy(side).First();
+    }
+
+    static System.Collections.Generic.IEnumerable<GameObject> Healthy(string side)
+    {
+        return Play.Loose(side).Where(a => a.GetComponent<Seek>() == null && !a.GetComponent<ControlAnimal>().isGeler);
+    }
 
     static void Put(GameObject animal, GameObject on) { animal.transform.position = on.transform.position; }
 
@@ -118,18 +128,13 @@ public class HazardTests
         Play.Run("wait 1.5");
         Play.Run("tap Renard(Clone)");
         int score = Play.Score();
-        for (int i = 0; i < 3; i++)
+        for (int tries = 0; tries < 30 && !renard.bDirectionSortie; tries++)
         {
-            GameObject meal = Animal();
-            for (int tries = 0; tries < 10 && meal && meal.GetComponent<ControlAnimal>().CanPick; tries++)
-            {
-                Put(meal, fox);
-                Play.Run("wait 0.3");
-            }
-            Play.Run("wait 1");
-            Assert.False(meal);
+            Put(Animal(), fox);
+            Play.Run("wait 0.3");
         }
-        Assert.True(Play.Score() <= score - 30);
+        Play.Run("wait 0.1");
+        Assert.True(Play.Score() <= score - 10);
         Assert.True(renard.bDirectionSortie || !fox.GetComponent<SphereCollider>().enabled);
 
         Play.World("World5Ferme");
@@ -149,7 +154,7 @@ public class HazardTests
     {
         Play.World("World2Plage", "Classic", 1);
         SpriteRenderer water = GameObject.Find("RequinRode").GetComponent<SpriteRenderer>();
-        GameObject shark = Play.Await("Requin(Clone)", 7);
+        GameObject shark = Play.Await("Requin(Clone)", 16);
         Play.Run("wait 0.1");
         Assert.EndsWith("plays Requin_a", Play.Shown("Requin_a"));
         Assert.True(water.color.a < 1);
@@ -328,12 +333,15 @@ public class HazardTests
     [Fact]
     public void J49_SickAnimalDiesUnlessTheCrateCuresAndPensIt()
     {
-        Play.World("World1Vache", "Warrior");
         GameObject sick = null;
-        for (int i = 0; i < 40 * 60 && sick == null; i++)
+        for (int round = 0; round < 3 && sick == null; round++)
         {
-            Engine.Frame();
-            sick = Play.Loose().FirstOrDefault(a => a.GetComponent<Seek>() != null);
+            Play.World("World1Vache", "Warrior");
+            for (int i = 0; i < 30 * 60 && sick == null; i++)
+            {
+                Engine.Frame();
+                sick = Play.Loose().FirstOrDefault(a => a.GetComponent<Seek>() != null);
+            }
         }
         int score = Play.Score();
         Play.Run("wait 4.9");

@@ -6,8 +6,19 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("ByName", "Tests")]
+
+/// <summary>Runs the test classes in one order, so that a run repeats (the game is one world, and chance starts at seed 0).</summary>
+public class ByName : ITestCollectionOrderer
+{
+    public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections)
+    {
+        return collections.OrderBy(c => c.DisplayName, StringComparer.Ordinal);
+    }
+}
 
 static class Play
 {

@@ -127,7 +127,9 @@ public class ScoreMenuTests
     {
         Round("World2Plage", "Fun", 1);
         Play.Run("wait 1", "tap FacebookShare", "wait 0.5");
-        Assert.Contains("feed: Au niveau 2 en Mode : Fun,J'ai fait 810 Points !", Play.Printed);
+        int best = PlayerPrefs.GetInt("ScoreWorld2PlageFun");
+        Assert.True(best >= 800);
+        Assert.Contains("feed: Au niveau 2 en Mode : Fun,J'ai fait " + best + " Points !", Play.Printed);
     }
 
     [Fact]

@@ -54,10 +54,7 @@ namespace UnityEngine
         }
     }
 
-    public class Rigidbody : Component
-    {
-        public bool isKinematic;
-    }
+    public class Rigidbody : Component { }
 
     public struct RaycastHit
     {

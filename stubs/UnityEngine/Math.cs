@@ -8,12 +8,10 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 down { get { return new Vector3(0, -1, 0); } }
-        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
@@ -41,21 +39,17 @@ namespace UnityEngine
         internal float angle;
         internal Quaternion(float angle) { this.angle = angle; }
         public static Quaternion identity { get { return new Quaternion(0); } }
-        public static Quaternion Euler(float x, float y, float z) { return new Quaternion(z); }
-        public Vector3 eulerAngles { get { return new Vector3(0, 0, Mathf.Repeat(angle, 360)); } }
         public static Vector3 operator *(Quaternion q, Vector3 v)
         {
             double r = q.angle * Math.PI / 180, c = Math.Cos(r), s = Math.Sin(r);
             return new Vector3((float)(v.x * c - v.y * s), (float)(v.x * s + v.y * c), v.z);
         }
-        public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion(a.angle + b.angle); }
     }
 
     public struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) : this(r, g, b, 1) { }
         public static Color white { get { return new Color(1, 1, 1, 1); } }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }

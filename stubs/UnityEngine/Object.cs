@@ -194,7 +194,7 @@ namespace UnityEngine
     }
 
     /// <summary>A 2D transform: position, a rotation about z, a scale, and a parent.</summary>
-    public sealed class Transform : Component, IEnumerable
+    public sealed class Transform : Component
     {
         Vector3 local;
         float angle;
@@ -219,9 +219,6 @@ namespace UnityEngine
                 scale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
             }
         }
-
-        public int childCount { get { return children.Count; } }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 localPosition { get { return local; } set { local = value; } }
         public Vector3 localScale { get { return scale; } set { scale = value; } }
@@ -272,9 +269,7 @@ namespace UnityEngine
 
         /// <summary>Moves along the transform's own axes.</summary>
         public void Translate(Vector3 v) { position += rotation * v; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
         public void Rotate(Vector3 euler) { angle += euler.z; }
-        public void Rotate(float x, float y, float z) { angle += z; }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
