@@ -6,15 +6,7 @@ using Xunit;
 
 public class AccueilTests
 {
-    /// <summary>Home, with the music as the menus leave it (not in game, not paused).</summary>
-    static void Home(int sound = 2)
-    {
-        Play.Run();
-        Music.instance.isInGame = false;
-        Music.instance.pause = false;
-        PlayerPrefs.SetInt("BoutonSons", sound);
-        Play.Scene("Accueil");
-    }
+    static void Home(int sound = 2) { Play.Menu("Accueil", "Classic", sound); }
 
     static string ShownAnimal() { return ScrollAnimauxShop.instance.GetComponent<SpriteRenderer>().sprite.name; }
 

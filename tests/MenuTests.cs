@@ -9,15 +9,7 @@ public class MenuTests
 {
     static readonly string[] Worlds = { "World1Vache", "World2Plage", "World3Poisson", "World4Glace", "World5Ferme", "World6Foret", "World7Jungle", "World8Ciel" };
 
-    static void Menu(string scene, string mode = "Classic", int sound = 2)
-    {
-        Play.Run();
-        Music.instance.isInGame = false;
-        Music.instance.pause = false;
-        PlayerPrefs.SetString("Mode", mode);
-        PlayerPrefs.SetInt("BoutonSons", sound);
-        Play.Scene(scene);
-    }
+    static void Menu(string scene, string mode = "Classic", int sound = 2) { Play.Menu(scene, mode, sound); }
 
     static void Medals(string mode, params int[] levels)
     {

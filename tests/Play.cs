@@ -45,6 +45,16 @@ static class Play
         Engine.Frame();
     }
 
+    /// <summary>Enters a menu scene with the music as the menus leave it (not in game, not paused).</summary>
+    public static void Menu(string scene, string mode = "Classic", int sound = 2)
+    {
+        Music.instance.isInGame = false;
+        Music.instance.pause = false;
+        PlayerPrefs.SetString("Mode", mode);
+        PlayerPrefs.SetInt("BoutonSons", sound);
+        Scene(scene);
+    }
+
     /// <summary>Enters a world in a mode, as level choice does, with the sound setting given.</summary>
     public static void World(string world, string mode = "Classic", int sound = 2)
     {
