@@ -38,4 +38,26 @@ public class StartTests
         Assert.Equal(2000, PlayerPrefs.GetInt("ValueMedailleOrClassic"));
         Assert.Equal(4, QualitySettings.GetQualityLevel());
     }
+
+    [Theory]
+    [InlineData(RuntimePlatform.Android, 1600, 4)]
+    [InlineData(RuntimePlatform.Android, 800, 2)]
+    [InlineData(RuntimePlatform.Android, 799, 1)]
+    [InlineData(RuntimePlatform.IPhonePlayer, 300, 4)]
+    [InlineData(RuntimePlatform.IPhonePlayer, 299, 1)]
+    [InlineData(RuntimePlatform.WindowsPlayer, 1400, 3)]
+    [InlineData(RuntimePlatform.WindowsPlayer, 1399, 1)]
+    public void J22_QualityLevelFollowsEachPlatformsMemorySteps(RuntimePlatform platform, int memory, int level)
+    {
+        Play.Run();
+        RuntimePlatform was = Application.platform;
+        int wasMemory = SystemInfo.systemMemorySize;
+        Application.platform = platform;
+        SystemInfo.systemMemorySize = memory;
+        new GameObject("ResetScore").AddComponent<ResetScore>();
+        Play.Run("wait 0.05");
+        Application.platform = was;
+        SystemInfo.systemMemorySize = wasMemory;
+        Assert.Equal(level, QualitySettings.GetQualityLevel());
+    }
 }
