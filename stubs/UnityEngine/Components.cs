@@ -71,8 +71,7 @@ namespace UnityEngine
 
         internal static IEnumerable<Collider> Colliders()
         {
-            return Engine.objects.Where(g => g.live && g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed);
+            return Engine.Live<Collider>().Where(c => c.enabled);
         }
 
         public const int DefaultRaycastLayers = ~(1 << 2);
@@ -176,8 +175,7 @@ namespace UnityEngine
         {
             get
             {
-                return Engine.objects.Where(g => g.live && g.activeInHierarchy && g.tag == "MainCamera")
-                    .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+                return Engine.Live<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
             }
         }
 

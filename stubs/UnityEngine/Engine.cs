@@ -204,7 +204,7 @@ namespace UnityEngine
             return cams.Count == 0 || cams.Any(c => (c.cullingMask & (1 << layer)) != 0);
         }
 
-        static IEnumerable<T> Live<T>() where T : Component
+        internal static IEnumerable<T> Live<T>() where T : Component
         {
             return objects.Where(g => g.live && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).Where(c => !c.destroyed);
         }
