@@ -158,6 +158,7 @@ public class Renard : MonoBehaviour {
 		}
 		if(NbrManger >= NbrAnimalAManger){
 			StartCoroutine(DirectionSortie());
+			bDirectionSortie = true;
 		}
 		else{
 			StartCoroutine(Manger());

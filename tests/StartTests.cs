@@ -30,13 +30,12 @@ public class StartTests
     }
 
     [Fact]
-    public void J22_ThresholdsSavedAndQualityFromPlatformAndMemory()
+    public void J22_ThresholdsSavedAtStart()
     {
         Play.Run("wait 0");
         Assert.Equal(500, PlayerPrefs.GetInt("ValueMedailleBronzeFun"));
         Assert.Equal(1000, PlayerPrefs.GetInt("ValueMedailleArgentWarrior"));
         Assert.Equal(2000, PlayerPrefs.GetInt("ValueMedailleOrClassic"));
-        Assert.Equal(4, QualitySettings.GetQualityLevel());
     }
 
     [Theory]

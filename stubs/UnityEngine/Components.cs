@@ -60,7 +60,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public Rigidbody rigidbody { get { return collider.rigidbody; } }
-        public float distance { get; internal set; }
     }
 
     public static class Physics
@@ -86,7 +85,6 @@ namespace UnityEngine
                 {
                     best = d;
                     hit.collider = c;
-                    hit.distance = d;
                 }
             }
             return hit.collider != null;
