@@ -111,7 +111,7 @@ public static partial class Scenes
                 Show(cloud, "NuageAnime");
                 Add<Animator>(cloud);
                 Add<LauchAnimation>(cloud);
-                Add<ParticleSystem>(Make("Pluie", 0, 0, cloud));
+                Add<ParticleSystem>(Make("Pluie", 0, 0, cloud), s => s.playing = true);
                 break;
         }
     }
@@ -135,10 +135,13 @@ public static partial class Scenes
         return p;
     }
 
-    /// <summary>A ManagerBonusPiegesEvents whose box (behind everything) bounds where its prefab appears.</summary>
+    /// <summary>
+    /// A ManagerBonusPiegesEvents whose box (behind everything) bounds where its prefab appears. The
+    /// spawners are tagged CadeauxPieges, which the round end destroys (an Events tag would count them).
+    /// </summary>
     static void Spawner(string name, GameObject prefab, float from, float to)
     {
-        GameObject manager = Make(name, 0, 0, null, null, 0, 5);
+        GameObject manager = Make(name, 0, 0, null, "CadeauxPieges", 0, 5);
         Box(manager, 8, 6);
         Add<ManagerBonusPiegesEvents>(manager, m => { m.Prefab_ = prefab; m.RandomTimerEntre = from; m.Et = to; });
     }
@@ -146,7 +149,7 @@ public static partial class Scenes
     /// <summary>A ManagerEvent; the shark's box bounds where it surfaces.</summary>
     static void Event(GameObject prefab, float from, float to, bool box = false)
     {
-        GameObject manager = Make("ManagerEvent" + prefab.name, 0, 0, null, null, 0, 5);
+        GameObject manager = Make("ManagerEvent" + prefab.name, 0, 0, null, "CadeauxPieges", 0, 5);
         if (box) Box(manager, 8, 5);
         Add<ManagerEvent>(manager, m => { m.Prefab_Event = prefab; m.RandomTimerEntre = from; m.Et = to; });
     }
@@ -214,13 +217,19 @@ public static partial class Scenes
         return Prefab("Tourbillon", p =>
         {
             p.tag = "Events";
-            Add<SphereCollider>(p, c => { c.radius = 3; c.isTrigger = true; });
+            Add<Rigidbody>(p);
             Sound(p, "Tourbillon", 10);
             Add<MultiAnim>(p, m =>
             {
                 m.PrefabAnimStart = Stage<AnimeStartFin>("TourbillonStart", 1, "StartEnd");
-                m.PrefabAnimMove = Prefab("TourbillonMove", f => Show(f, "TourbillonMove", true, 6, 6));
-                m.PrefabAnimEnd = Stage<DestroyFinAnime>("TourbillonFin", 1, "DestroyAnime");
+                // The pull is the loop's trigger, so it ends when the loop goes; Tourbillon on the
+                // root gets its messages through the root's rigidbody.
+                m.PrefabAnimMove = Prefab("TourbillonMove", f =>
+                {
+                    Show(f, "TourbillonMove", true, 6, 6);
+                    Add<SphereCollider>(f, c => { c.radius = 3; c.isTrigger = true; });
+                });
+                m.PrefabAnimEnd = Stage<DestroyFinAnime>("TourbillonFin", 6, "DestroyAnime");
                 m.PrefabAnimEnd.AddComponent<TourbillonEnd>();
             });
             Add<Delay>(p, d => d.TimeDelay = 0.5f);

@@ -1,4 +1,4 @@
-// The eight world scenes, from one builder: camera, HUD, spawns, pens, walls and doors, pause button,
+// The eight world scenes, from one builder: camera, background, HUD, spawns, pens, walls and doors, pause button,
 // combos, the end of round and the animals' prefabs. Walls and zones lie on layer 17 (which the
 // game's raycasts skip) with some depth around z 0, where the animals walk.
 using System.Linq;
@@ -110,6 +110,7 @@ public static partial class Scenes
     {
         GameObject cam = MainCamera();
         Add<pause>(cam);
+        Add<DesaturationWarrior>(Show(Make("Fond", 0, 0, null, null, 0, 5), "Fond" + name, true, 16, 10).gameObject);
         GameObject hud = Make("HUD");
         Add<GUIText>(Make("ScoreCurrent", -6.4f, 4.4f, hud), t => t.text = "0");
 

@@ -1,7 +1,7 @@
-// Hazards and bonuses: J35 spawners, J36 eagle, J37 plane, J38 ball, J39 fox, J40 shark, J41 spiky
-// fish, J42 storm, J43 tornado, J44 whirlpool, J45 hole, J46 TNT, J47 wolf trap, J48 speed zone,
-// J49 sickness and cure, J50 gifts, J51 effects. An animal is set on a hazard where the test needs
-// them to meet.
+// Hazards and bonuses: J33 their end with the round, J35 spawners, J36 eagle, J37 plane, J38 ball,
+// J39 fox, J40 shark, J41 spiky fish, J42 storm, J43 tornado, J44 whirlpool, J45 hole, J46 TNT,
+// J47 wolf trap, J48 speed zone, J49 sickness and cure, J50 gifts, J51 effects. An animal is set on
+// a hazard where the test needs them to meet.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -21,6 +21,24 @@ public class HazardTests
     }
 
     static void Put(GameObject animal, GameObject on) { animal.transform.position = on.transform.position; }
+
+    [Fact]
+    public void J33_RoundEndStopsEverySpawnerAndNothingThrows()
+    {
+        foreach (string world in new[] { "World2Plage", "World4Glace", "World8Ciel" })
+        {
+            Play.World(world);
+            int errors = Engine.Errors.Count;
+            Play.Run("drag " + Play.NextLoose("Gauche").name + " DropEnclosDroit");
+            Assert.NotNull(Play.Await("MenuScore(Clone)", 5));
+            for (int i = 0; i < 20 * 4; i++)
+            {
+                Play.Run("wait 0.25");
+                Assert.Empty(GameObject.FindGameObjectsWithTag("Events"));
+            }
+            Assert.Equal(errors, Engine.Errors.Count);
+        }
+    }
 
     [Fact]
     public void J35_SpawnersKeepToTheirBoxesCountsAndSickness()
@@ -128,14 +146,17 @@ public class HazardTests
         Play.Run("wait 1.5");
         Play.Run("tap Renard(Clone)");
         int score = Play.Score();
-        for (int tries = 0; tries < 30 && !renard.bDirectionSortie; tries++)
+        for (int tries = 0; tries < 30 && Play.Score() > score - 30; tries++)
         {
             Put(Animal(), fox);
             Play.Run("wait 0.3");
         }
-        Play.Run("wait 0.1");
-        Assert.True(Play.Score() <= score - 10);
-        Assert.True(renard.bDirectionSortie || !fox.GetComponent<SphereCollider>().enabled);
+        Assert.Equal(score - 30, Play.Score());
+        Assert.True(renard.bDirectionSortie);
+        Vector3 last = fox.transform.position;
+        for (int i = 0; i < 15 * 60 && fox; i++, Engine.Frame()) last = fox.transform.position;
+        Assert.False(fox);
+        Assert.True(new[] { "SpawnDroit", "SpawnGauche" }.Any(s => Vector3.Distance(last, GameObject.Find(s).transform.position) < 1));
 
         Play.World("World5Ferme");
         fox = Play.Await("Renard(Clone)");
@@ -206,9 +227,9 @@ public class HazardTests
         Assert.True(GameObject.Find("SpawnManager").GetComponent<SpawnManager>().enabled);
         Play.Run("wait 2");
         Assert.NotNull(Play.Shown("HUD/ScoreCurrent"));
-        GameObject animal = frozen[0];
+        GameObject animal = frozen.First(a => a && !a.GetComponent<ControlAnimal>().isFalling);
         Play.Run("tap " + animal.name);
-        Assert.True(animal.GetComponent<ControlAnimal>().isGeler, string.Join(";", Engine.Look().Where(l => l.Contains(animal.name))) + " frozen " + string.Join(",", frozen.Select(f => f.name + f.transform.position)));
+        Assert.True(animal.GetComponent<ControlAnimal>().isGeler);
         Assert.Contains("sprite Glacon2", Play.Shown(animal.name + "/Glacon(Clone)"));
         Play.Run("tap " + animal.name, "tap " + animal.name);
         Assert.False(animal.GetComponent<ControlAnimal>().isGeler);
@@ -232,7 +253,7 @@ public class HazardTests
     }
 
     [Fact]
-    public void J44_WhirlpoolPullsAnimalsToTheCentreRemovesThemAndEnds()
+    public void J44_WhirlpoolPullsAnimalsToTheCentreRemovesThemAndItsEndLetsTheOthersGo()
     {
         Play.World("World3Poisson");
         GameObject pool = Play.Await("Tourbillon(Clone)");
@@ -243,12 +264,23 @@ public class HazardTests
         GameObject far = Play.Loose().First(a => a != near && a.GetComponent<Seek>() == null);
         far.transform.position = new Vector3(2.8f, 0, 0);
         Play.Run("wait 0.2");
-        Assert.False(near, near ? near.transform.position + " " + near.transform.parent + " pool " + pool.GetComponent<SphereCollider>().enabled + pool.transform.position : "");
+        Assert.False(near);
         Assert.True(Play.Score() <= score - 10);
         Assert.True(far.transform.position.x < 2.8f);
         Assert.False(far.GetComponent<ControlAnimal>().IsMoving);
-        Assert.NotNull(Play.Await("Tourbillon(Clone)/TourbillonFin(Clone)", 7));
-        Play.Run("wait 6.3");
+        Play.Run("wait 4.3");
+        GameObject pulled = Animal();
+        pulled.transform.position = new Vector3(2.8f, 0, 0);
+        Assert.NotNull(Play.Await("Tourbillon(Clone)/TourbillonFin(Clone)", 2));
+        Play.Run("wait 0.1");
+        Assert.Null(pulled.transform.parent);
+        Assert.True(pulled.GetComponent<ControlAnimal>().IsMoving);
+        GameObject late = Animal();
+        late.transform.position = new Vector3(0.5f, 0.5f, 0);
+        Play.Run("wait 1");
+        Assert.True(late);
+        Assert.Null(late.transform.parent);
+        Play.Run("wait 5.2");
         Assert.False(pool);
     }
 
@@ -417,7 +449,7 @@ public class HazardTests
             Play.Run("wait 0.1");
             Vector3 p = cloud.transform.position;
             bool zone = p.y > -3.5f && p.y < 3.5f && p.x < 3 && p.x > -1;
-            Assert.Equal(zone, GameObject.Find("FondCiel/NuageAnime/Pluie").GetComponent<ParticleSystem>().enableEmission);
+            Assert.Equal(zone, Play.Shown("FondCiel/NuageAnime/Pluie")?.EndsWith("particles") == true);
             inside |= zone;
             outside |= !zone;
         }

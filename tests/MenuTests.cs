@@ -162,6 +162,9 @@ public class MenuTests
         Assert.NotNull(Play.Shown("DecorFun"));
         Assert.Null(GameObject.Find("DecorWarrior"));
         Assert.DoesNotContain("color", Play.Shown("Fond"));
+
+        Play.World("World5Ferme", "Warrior");
+        Assert.Contains("color (0.55, 0.7, 0.78, 1)", Play.Shown("Fond"));
     }
 
     [Fact]
