@@ -96,6 +96,7 @@ public class Renard : MonoBehaviour {
 			StartCoroutine(DirectionSortie());
 			NbrManger = 4;
 			bDirectionSortie = true;
+			SC.enabled = false;
 		}
 	}
 

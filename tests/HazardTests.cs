@@ -171,6 +171,28 @@ public class HazardTests
     }
 
     [Fact]
+    public void J39_HungryFoxTouchingAWallLeavesByItsSpawnWhenItsTimeRunsOut()
+    {
+        Play.World("World5Ferme");
+        GameObject fox = Play.Await("Renard(Clone)");
+        Renard renard = fox.GetComponent<Renard>();
+        while (!renard.bDirectionSortie)
+        {
+            fox.transform.position = new Vector3(5, -4.6f, 0);
+            Engine.Frame();
+        }
+        Vector3 last = fox.transform.position;
+        for (int i = 0; i < 15 * 60 && fox; i++, Engine.Frame())
+        {
+            last = fox.transform.position;
+            Assert.InRange(last.x, -8.3f, 8.3f);
+            Assert.InRange(last.y, -5, 5);
+        }
+        Assert.False(fox);
+        Assert.True(new[] { "SpawnDroit", "SpawnGauche" }.Any(s => Vector3.Distance(last, GameObject.Find(s).transform.position) < 1));
+    }
+
+    [Fact]
     public void J40_SharkSoundsDarkensTheWaterAnimatesAndBites()
     {
         Play.World("World2Plage", "Classic", 1);
