@@ -63,8 +63,8 @@ public sealed class FacebookTools : MonoBehaviour
 		Debug.Log("FB.Init completed: Is user logged in? " + FB.IsLoggedIn);
 		isInit = true;
 		if(bInitEnCours){
-			CallFBLogin();
 			bInitEnCours = false;
+			CallFBLogin();
 		}
 	}
 	

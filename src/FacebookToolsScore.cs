@@ -78,8 +78,8 @@ public sealed class FacebookToolsScore : MonoBehaviour
 		// completes.
 		if (bInitEnCours)
 		{
-			CallFBLogin();
 			bInitEnCours = false;
+			CallFBLogin();
 		}
 	}
 	

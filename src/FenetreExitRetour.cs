@@ -19,7 +19,7 @@ public class FenetreExitRetour : MonoBehaviour
 		
 		GameObject.Find("Cagnotte").GetComponentInChildren<GUIText>().enabled = true;
 		GameObject.Find("FenetreSortie").GetComponent<SpriteRenderer>().enabled = false;
-		GameObject.Find("FenetreSortie").GetComponentInChildren<BoxCollider>().enabled = false;
+		GameObject.Find("FenetreSortieRetour").GetComponent<BoxCollider>().enabled = false;
 		GameObject.Find("FenetreSortie").GetComponent<BoxCollider>().enabled = false;
 	}
 }

@@ -670,27 +670,27 @@ public class MenuScore : MonoBehaviour
 		
 		
 		if (Mode == "Classic") {
-			if (iScoreTotal >= ValueMedailleOrClassic) {
+			if (_iScoreTotal >= ValueMedailleOrClassic) {
 				WorldScoreGlobal.instance.SaveScore (3, "Medaille" + NomScene + Mode);
-			} else if (iScoreTotal >= ValueMedailleArgentClassic) {
+			} else if (_iScoreTotal >= ValueMedailleArgentClassic) {
 				WorldScoreGlobal.instance.SaveScore (2, "Medaille" + NomScene + Mode);
-			} else if (iScoreTotal >= ValueMedailleBronzeClassic) {
+			} else if (_iScoreTotal >= ValueMedailleBronzeClassic) {
 				WorldScoreGlobal.instance.SaveScore (1, "Medaille" + NomScene + Mode);
 			}
 		} else if (Mode == "Fun") {
-			if (iScoreTotal >= ValueMedailleOrFun) {
+			if (_iScoreTotal >= ValueMedailleOrFun) {
 				WorldScoreGlobal.instance.SaveScore (3, "Medaille" + NomScene + Mode);
-			} else if (iScoreTotal >= ValueMedailleArgentFun) {
+			} else if (_iScoreTotal >= ValueMedailleArgentFun) {
 				WorldScoreGlobal.instance.SaveScore (2, "Medaille" + NomScene + Mode);
-			} else if (iScoreTotal >= ValueMedailleBronzeFun) {
+			} else if (_iScoreTotal >= ValueMedailleBronzeFun) {
 				WorldScoreGlobal.instance.SaveScore (1, "Medaille" + NomScene + Mode);
 			}
 		} else {
-			if (iScoreTotal >= ValueMedailleOrWarrior) {
+			if (_iScoreTotal >= ValueMedailleOrWarrior) {
 				WorldScoreGlobal.instance.SaveScore (3, "Medaille" + NomScene + Mode);
-			} else if (iScoreTotal >= ValueMedailleArgentWarrior) {
+			} else if (_iScoreTotal >= ValueMedailleArgentWarrior) {
 				WorldScoreGlobal.instance.SaveScore (2, "Medaille" + NomScene + Mode);
-			} else if (iScoreTotal >= ValueMedailleBronzeWarrior) {
+			} else if (_iScoreTotal >= ValueMedailleBronzeWarrior) {
 				WorldScoreGlobal.instance.SaveScore (1, "Medaille" + NomScene + Mode);
 			}
 		}
@@ -747,9 +747,11 @@ public class MenuScore : MonoBehaviour
 		/*
 		 * enregistre le nombre de pieces
 		 */
-		PlayerPrefs.SetInt ("Piece", PlayerPrefs.GetInt ("Piece") + (iScoreTotal / 1000));
+		// les pieces sont gagnees une fois, des l'affichage du menu
+		if (_bOnStart)
+			PlayerPrefs.SetInt ("Piece", PlayerPrefs.GetInt ("Piece") + (_iScoreTotal / 1000));
 
-		if((PrefabParticlesCagnotte != null) && (iScoreTotal / 1000) >= 1 && !_bOnStart)
+		if((PrefabParticlesCagnotte != null) && (_iScoreTotal / 1000) >= 1 && !_bOnStart)
 		{
 			Instantiate(PrefabParticlesCagnotte);
 		}

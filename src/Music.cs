@@ -32,7 +32,7 @@ public class Music : MonoBehaviour {
       		music_2.GetComponent<AudioSource>().playOnAwake = false;
 		}
 
-		instance = this;
+		if(dejaCharger != true) instance = this;
 
 		// The static flag survives scene loads, so only the first Awake claims and renames the
 		// tracks; renaming keeps later Find calls from matching the kept ones.

@@ -12,6 +12,7 @@ public class PageInfoRetour : MonoBehaviour {
 	public GameObject Ngui;
 	private GameObject goVersion;
 	private GameObject goCagnotte;
+	private GameObject goPiece;
 	
 	
 	void Start () {
@@ -19,6 +20,7 @@ public class PageInfoRetour : MonoBehaviour {
 		goPageInfoCredit = GameObject.Find("TexteCredits");
 		goPageInfoCredit2 = GameObject.Find("TexteCredits2");
 		goCagnotte = GameObject.Find("Cagnotte");
+		goPiece = GameObject.Find("Piece");
 		goVersion = GameObject.Find("Version");
 	}
 	
@@ -61,6 +63,7 @@ public class PageInfoRetour : MonoBehaviour {
 		if(goCagnotte.GetComponentInChildren<GUIText>()){
 			goCagnotte.GetComponentInChildren<GUIText>().enabled = true;
 		}
+		if(goPiece){goPiece.guiText.enabled = true;}
 	}
 
 	/// <summary>
@@ -96,6 +99,7 @@ public class PageInfoRetour : MonoBehaviour {
 		if(goCagnotte.GetComponentInChildren<GUIText>()){
 			goCagnotte.GetComponentInChildren<GUIText>().enabled = true;
 		}
+		if(goPiece){goPiece.guiText.enabled = true;}
 
 		// Ngui is only switched back on in SceneChoixLevel, matching the scene where PageShop
 		// turns it off.

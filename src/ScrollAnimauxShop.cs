@@ -27,8 +27,8 @@ public class ScrollAnimauxShop : MonoBehaviour {
 		instance = this;
 		//intialization of the spriteRnderer
 		SpriteActu= gameObject.GetComponent<SpriteRenderer>();
-		//intializing with the first sprite in the list
-		SpriteActu.sprite = ListSprite[0];
+		//intializing with the sprite of the kept index
+		SpriteActu.sprite = ListSprite[NumberActu];
 	}
 
 	/// <summary>

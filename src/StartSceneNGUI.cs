@@ -57,8 +57,8 @@ public class StartSceneNGUI : MonoBehaviour
 	IEnumerator ChargeScene()
 	{
 
-		// SpriteGo is set only when "Chargement" was found in OnClick; otherwise this throws.
-		SpriteGo.enabled = true;
+		// SpriteGo is set only when "Chargement" was found in OnClick.
+		if(SpriteGo) SpriteGo.enabled = true;
 
 		if(Ambiance.instance)
 		{

@@ -20,8 +20,8 @@ public class Zoom : MonoBehaviour
         if (Input.touchCount > 0)
         {
 
-            // Grows by one step only while x is below 1.2, so it can end up to one step past 1.2.
-            if (this.gameObject.transform.localScale.x < 1.2f)
+            // Grows by one step only while x is below ScaleUp, so it can end up to one step past it.
+            if (this.gameObject.transform.localScale.x < ScaleUp)
             {
                 this.gameObject.transform.localScale = this.gameObject.transform.localScale + taille;
             }

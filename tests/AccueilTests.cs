@@ -94,6 +94,7 @@ public class AccueilTests
         Assert.Null(Play.Shown("PageInfo"));
         Assert.Null(Play.Shown("TexteCredits"));
         Assert.NotNull(Play.Shown("Cagnotte"));
+        Assert.NotNull(Play.Shown("Piece"));
         Assert.True(Play.Clickable("Shop"));
         Assert.Equal(-2, GameObject.Find("TexteCredits").transform.localPosition.y);
 

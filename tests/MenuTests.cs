@@ -123,8 +123,15 @@ public class MenuTests
     public void J09_EscapeGoesBackOrQuitsHomeQuitsAndTheCameraLetterboxes()
     {
         Menu("SceneChoixLevel");
-        Play.Run("key Escape");
+        // The back key held for seven frames goes back once.
+        for (int i = 0; i < 7; i++)
+        {
+            Engine.Key(KeyCode.Escape);
+            Engine.Frame();
+        }
+        Engine.Frame();
         Assert.Equal("scene SceneChoixDifficulty", Play.Printed.Last());
+        Assert.False(Engine.Quitted);
         Play.Run("key Escape");
         Assert.Equal("scene Accueil", Play.Printed.Last());
         Play.Run("key Escape");

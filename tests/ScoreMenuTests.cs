@@ -32,6 +32,8 @@ public class ScoreMenuTests
         Round("World1Vache", "Classic", 2);
         Assert.NotNull(Play.Shown("MenuScore(Clone)"));
         Assert.Equal(1610, PlayerPrefs.GetInt("ScoreWorld1VacheClassic"));
+        Assert.Equal(2, PlayerPrefs.GetInt("MedailleWorld1VacheClassic"));
+        Assert.Equal(1, PlayerPrefs.GetInt("Piece"));
         Assert.False(Play.Clickable("BoutonFindePartie_2"));
         Play.Run("wait 3.1");
         Assert.Equal("10", Total());
