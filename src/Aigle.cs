@@ -56,13 +56,13 @@ public class Aigle : MonoBehaviour {
 		// the blue one; arriving within 1 unit triggers the fail animation.
 		if(bAnimalBleu){
 			if(Vector3.Distance(NuageVert.position,transform.position) < 1){
-				// This branch runs every frame while in range, so the scale keeps shrinking and
-				// Start is called again each frame.
+				// The flag is cleared so that this runs once: one shrink, one fail.
 				AnimalChopper.transform.localScale /= 1.5f;
 				ScriptAnimeFinMonde.flagDetruitEnclosGauche = true;
 				ScriptAnimeFinMonde.flagFail = true;
 				ScriptAnimeFinMonde.enabled = true;
 				ScriptAnimeFinMonde.Start (); 
+				bAnimalBleu = false;
 			}
 		}else if(bAnimalVert){
 			if(Vector3.Distance(NuageBleu.position,transform.position) < 1){
@@ -71,6 +71,7 @@ public class Aigle : MonoBehaviour {
 				ScriptAnimeFinMonde.flagFail = true;
 				ScriptAnimeFinMonde.enabled = true;
 				ScriptAnimeFinMonde.Start (); 
+				bAnimalVert = false;
 			}
 
 

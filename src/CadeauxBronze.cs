@@ -124,7 +124,7 @@ public class CadeauxBronze : MonoBehaviour {
 					Animal.transform.parent = GoEnclosDroit.transform;
 				}
 
-				if (Animal.GetComponent<Animator>().GetBool("Seek"))
+				if (Animal.GetComponent<Seek>())
 				{
 					Animal.GetComponent<Animator>().SetBool("Seek",false);
 					Destroy (Animal.GetComponent<Seek>());

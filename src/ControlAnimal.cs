@@ -156,7 +156,7 @@ public class ControlAnimal : MonoBehaviour
     {
         // While the round is stopped, the start time moves forward with the frame time, so the
         // timers pause.
-        if (EndRound.flagstop)
+        if (EndRound && EndRound.flagstop)
         {
             TempsCumul += Time.deltaTime;
         }

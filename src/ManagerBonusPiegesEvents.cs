@@ -71,6 +71,8 @@ public class ManagerBonusPiegesEvents : MonoBehaviour {
 		{
 			GameObject[] GoTabLVL;
 			GoTabLVL = GameObject.FindGameObjectsWithTag("Events");
+			// At most 100 spots are tried for one spawn; if none is free the last one is kept.
+			int NbrEssais = 0;
 
 			foreach (GameObject go in GoTabLVL)
 			{
@@ -78,9 +80,7 @@ public class ManagerBonusPiegesEvents : MonoBehaviour {
 				{
 					if (Prefab_.collider != null && go.collider != null)
 					{
-						// The retry loop has no limit; if no free spot exists inside the box it
-						// never ends.
-						while (Vector3.Distance(Prefab_.collider.transform.position, go.collider.transform.position) < 1.0f)
+						while (NbrEssais++ < 100 && Vector3.Distance(Prefab_.collider.transform.position, go.collider.transform.position) < 1.0f)
 						{
 							posX = Random.Range (BoundsMinX, BoundsMaxX);
 							posY =  Random.Range (BoundsMinY, BoundsMaxY);
@@ -93,7 +93,7 @@ public class ManagerBonusPiegesEvents : MonoBehaviour {
 				else{
 					if (Prefab_.collider != null && go.collider != null)
 					{
-					while (Prefab_.collider.bounds.Intersects(go.collider.bounds) || Vector3.Distance(Prefab_.collider.transform.position, go.collider.transform.position) < 1.0f)
+					while (NbrEssais++ < 100 && (Prefab_.collider.bounds.Intersects(go.collider.bounds) || Vector3.Distance(Prefab_.collider.transform.position, go.collider.transform.position) < 1.0f))
 						{
 						posX = Random.Range (BoundsMinX, BoundsMaxX);
 						posY =  Random.Range (BoundsMinY, BoundsMaxY);

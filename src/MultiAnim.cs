@@ -19,8 +19,7 @@ public class MultiAnim : MonoBehaviour {
 	public bool AnimFini;
 
 	/// <summary>
-	/// Shared counter that gives each puddle a unique name suffix so its loop animation can be
-	/// found by name.
+	/// Shared counter that gives each puddle a unique name suffix.
 	/// </summary>
 	static int NbrAnim;
 
@@ -60,16 +59,14 @@ public class MultiAnim : MonoBehaviour {
 		if (gameObject.name.Substring(0,6) == "Flaque")
 		{
 			
-			if(AnimeStartFin.instance && AnimeStartFin.instance.AnimStartFini)
+			if(AnimStart && AnimStart.GetComponent<AnimeStartFin>().AnimStartFini)
 			{
-				// The shared start-finished flag is cleared so that only one effect reacts to it.
-				AnimeStartFin.instance.AnimStartFini = false;
+				// This effect's own start-finished flag is cleared so that its loop starts once.
+				AnimStart.GetComponent<AnimeStartFin>().AnimStartFini = false;
 				AnimMove = Instantiate(PrefabAnimMove) as GameObject;
 				AnimMove.name = AnimMove.name + NbrAnim;
-				// Uses the latest puddle suffix, so the loop attaches to the newest puddle, not
-				// always this one.
-				AnimMove.transform.position = GameObject.Find("FlaqueEau(Clone)"+NbrAnim).transform.position;
-				AnimMove.transform.parent = GameObject.Find("FlaqueEau(Clone)"+NbrAnim).transform;
+				AnimMove.transform.position = gameObject.transform.position;
+				AnimMove.transform.parent = transform;
 				if (AnimStart)
 				{
 					Destroy(AnimStart);
@@ -83,7 +80,7 @@ public class MultiAnim : MonoBehaviour {
 				AnimEnd =  Instantiate(PrefabAnimEnd) as GameObject;
 				AnimEnd.transform.position = gameObject.transform.position;
 				AnimEnd.transform.parent = transform;
-				Destroy (GameObject.Find("FlaqueMove(Clone)"+NbrAnim));
+				Destroy (AnimMove);
 				AnimMove = null;
 
 
@@ -97,9 +94,9 @@ public class MultiAnim : MonoBehaviour {
 		else
 		{
 			
-			if(AnimeStartFin.instance && AnimeStartFin.instance.AnimStartFini)
+			if(AnimStart && AnimStart.GetComponent<AnimeStartFin>().AnimStartFini)
 			{
-				AnimeStartFin.instance.AnimStartFini = false;
+				AnimStart.GetComponent<AnimeStartFin>().AnimStartFini = false;
 				AnimMove = Instantiate(PrefabAnimMove) as GameObject;
 				AnimMove.transform.position = gameObject.transform.position;
 				AnimMove.transform.parent = transform;

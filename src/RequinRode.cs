@@ -17,8 +17,9 @@ public class RequinRode : MonoBehaviour {
 	void Update () {
 		if(ColorRequin){
 			if(!arAnimRequin.AnimFini){
-				// Alpha drops by 0.01 per frame, so the fade speed depends on the frame rate.
-				ColorRequin.color -= new Color(0,0,0,0.01f);
+				// Alpha drops by 0.01 per frame down to 0, so the fade speed depends on the frame rate.
+				if(ColorRequin.color.a > 0)
+					ColorRequin.color -= new Color(0,0,0,0.01f);
 			}
 			else if(ColorRequin.color.a < ColorRequinTemp.a){
 				ColorRequin.color += new Color(0,0,0,0.02f);

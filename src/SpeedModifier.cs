@@ -45,10 +45,11 @@ public class SpeedModifier : MonoBehaviour
 		this.NbrToucher++;
 		this.CA.Add(go.GetComponent<ControlAnimal>());
 		// The speed before the change is saved per animal so that Wait can restore that exact
-		// value later.
-		this.VitesseTemp.Add(this.CA[this.NbrToucher - 1].Speed);
+		// value later; an animal caught again keeps the one saved at its first entry.
+		int premier = this.CA.IndexOf(this.CA[this.NbrToucher - 1]);
+		this.VitesseTemp.Add(premier < this.NbrToucher - 1 ? this.VitesseTemp[premier] : this.CA[this.NbrToucher - 1].Speed);
 		this.CA[this.NbrToucher - 1].Speed = this.VitesseModifier;
-		base.StartCoroutine(Wait(this.NbrToucher - 1));
+		this.CA[this.NbrToucher - 1].StartCoroutine(Wait(this.NbrToucher - 1));
 		yield break;
 	}
 	
@@ -66,8 +67,7 @@ public class SpeedModifier : MonoBehaviour
 	
 	private IEnumerator Wait(int _nbr)
 	{
-		// This runs on this component, so if the zone is destroyed before the wait ends, the
-		// animal keeps the modified speed.
+		// This runs on the animal, so the speed comes back even after the zone is destroyed.
 		yield return new WaitForSeconds(this.TempAvecVitesseModifier);
 		this.CA[_nbr].Speed = this.VitesseTemp[_nbr];
 	}

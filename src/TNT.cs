@@ -37,8 +37,10 @@ public class TNT : MonoBehaviour
 				// the collider bounds to find victims.
 				base.gameObject.GetComponent<SphereCollider>().radius = this.TailleExplosion;
 				this.Explose();
-				// The collider is turned off after the blast so the explosion triggers only once.
+				// The collider is turned off after the blast so the explosion triggers only once,
+				// and the timeout stops so that it cannot cut the blast short.
 				base.gameObject.GetComponent<SphereCollider>().enabled = false;
+				base.enabled = false;
 			}
 		}
 	}

@@ -380,8 +380,16 @@ public class HazardTests
         Put(animal, puddle);
         Play.Run("wait 0.1");
         Assert.Equal(4, animal.GetComponent<ControlAnimal>().Speed);
-        Play.Run("wait 3");
+        Play.Run("wait 1.9");
+        GameObject late = Play.Loose().First(a => a.GetComponent<ControlAnimal>().Speed == 1.5f && a.GetComponent<Seek>() == null);
+        Put(late, puddle);
+        Play.Run("wait 0.1");
+        Assert.Equal(4, late.GetComponent<ControlAnimal>().Speed);
+        Play.Run("wait 1.1");
         Assert.Equal(1.5f, animal.GetComponent<ControlAnimal>().Speed);
+        Play.Run("wait 2");
+        Assert.False(puddle);
+        Assert.Equal(1.5f, late.GetComponent<ControlAnimal>().Speed);
     }
 
     [Fact]
