@@ -376,12 +376,12 @@ public class HazardTests
         }
         Assert.NotNull(puddle);
         Play.Run("wait 0.2");
-        GameObject animal = Play.Loose().First(a => a.GetComponent<ControlAnimal>().Speed == 1.5f && a.GetComponent<Seek>() == null);
+        GameObject animal = Healthy("").First(a => a.GetComponent<ControlAnimal>().Speed == 1.5f);
         Put(animal, puddle);
         Play.Run("wait 0.1");
         Assert.Equal(4, animal.GetComponent<ControlAnimal>().Speed);
         Play.Run("wait 1.9");
-        GameObject late = Play.Loose().First(a => a.GetComponent<ControlAnimal>().Speed == 1.5f && a.GetComponent<Seek>() == null);
+        GameObject late = Healthy("").First(a => a.GetComponent<ControlAnimal>().Speed == 1.5f);
         Put(late, puddle);
         Play.Run("wait 0.1");
         Assert.Equal(4, late.GetComponent<ControlAnimal>().Speed);
