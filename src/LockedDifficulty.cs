@@ -20,9 +20,9 @@ public class LockedDifficulty : MonoBehaviour
 	{
 		this.iNbrMedailleFun = 0;
 		this.iNbrMedailleWarrior = 0;
-		foreach (string text in this.MedailleMondeMonde)
+		foreach (string key in this.MedailleMondeMonde)
 		{
-			if (PlayerPrefs.GetInt(text) >= this.MedailleMini)
+			if (PlayerPrefs.GetInt(key) >= this.MedailleMini)
 			{
 				// The parent's name, "Warrior" or "Fun", decides which counter is used. Any other
 				// name never unlocks.

@@ -60,9 +60,9 @@ public class Medaille : MonoBehaviour
 				PlayerPrefs.SetInt("End" + this.mode, 1);
 			}
 			this.nbrMedaille = 0;
-			foreach (string key2 in this.lvls)
+			foreach (string key in this.lvls)
 			{
-				if (PlayerPrefs.GetInt("Medaille" + key2 + this.mode) >= 2)
+				if (PlayerPrefs.GetInt("Medaille" + key + this.mode) >= 2)
 				{
 					this.nbrMedaille++;
 				}
@@ -73,9 +73,9 @@ public class Medaille : MonoBehaviour
 				this.SpriteActu.sprite = this.MedailleArgent;
 			}
 			this.nbrMedaille = 0;
-			foreach (string key3 in this.lvls)
+			foreach (string key in this.lvls)
 			{
-				if (PlayerPrefs.GetInt("Medaille" + key3 + this.mode) >= 3)
+				if (PlayerPrefs.GetInt("Medaille" + key + this.mode) >= 3)
 				{
 					this.nbrMedaille++;
 				}

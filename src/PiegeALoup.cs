@@ -26,10 +26,9 @@ public class PiegeALoup : MonoBehaviour
 		// gets a short string here.
 		if (other.gameObject.name.Length > 6)
 		{
-			string a = other.gameObject.name.Substring(0, 6);
 			// The "Active" animator flag makes the trap fire only once, even while several animals
 			// stay in the trigger.
-			if (a == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked && !this.Anim.GetBool("Active"))
+			if (other.gameObject.name.Substring(0, 6) == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked && !this.Anim.GetBool("Active"))
 			{
 				this.Anim.SetBool("Active", true);
 				if (PlayerPrefs.GetInt("BoutonSons") != 0)

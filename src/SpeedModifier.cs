@@ -26,8 +26,7 @@ public class SpeedModifier : MonoBehaviour
 	{
 		if (other.gameObject.name.Length > 6)
 		{
-			string a = other.gameObject.name.Substring(0, 6);
-			if (a == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked)
+			if (other.gameObject.name.Substring(0, 6) == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked)
 			{
 				base.StartCoroutine(ModifSpeed(other.gameObject));
 				if (PlayerPrefs.GetInt("BoutonSons") != 0)

@@ -30,8 +30,7 @@ public class TNT : MonoBehaviour
 	{
 		if (other.gameObject.name.Length > 6)
 		{
-			string a = other.gameObject.name.Substring(0, 6);
-			if (a == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked)
+			if (other.gameObject.name.Substring(0, 6) == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked)
 			{
 				// The radius grows to TailleExplosion before Explose runs, because Explose reads
 				// the collider bounds to find victims.
@@ -55,32 +54,28 @@ public class TNT : MonoBehaviour
 		// The scale is reset so the enlarged radius is not scaled again when it is turned into
 		// world bounds.
 		base.transform.localScale = new Vector3(1f, 1f, 1f);
-		GameObject[] array = GameObject.FindGameObjectsWithTag("HorsEnclos");
-		GameObject[] array2 = array;
-		for (int i = 0; i < array2.Length; i++)
+		GameObject[] Animaux = GameObject.FindGameObjectsWithTag("HorsEnclos");
+		foreach (GameObject go in Animaux)
 		{
-			GameObject gameObject = array2[i];
 			// Victims are found by overlapping bounds (axis-aligned boxes), not by a true sphere
 			// test, so objects near the corners count too.
-			Bounds bounds = gameObject.GetComponent<Renderer>().bounds;
-			Bounds bounds2 = base.gameObject.GetComponent<SphereCollider>().GetComponent<Collider>().bounds;
-			if (bounds.Intersects(bounds2) && gameObject != null)
+			if (go.GetComponent<Renderer>().bounds.Intersects(base.gameObject.GetComponent<SphereCollider>().GetComponent<Collider>().bounds) && go != null)
 			{
-				UnityEngine.Object.Instantiate(gameObject.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, gameObject.transform.position, Quaternion.identity);
-				ControlAnimal component = gameObject.GetComponent<ControlAnimal>();
+				UnityEngine.Object.Instantiate(go.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
+				ControlAnimal ControlAnimalScript = go.GetComponent<ControlAnimal>();
 				// This only guards objects that have no ControlAnimal; the popup line above has
 				// already read from it.
-				if (component)
+				if (ControlAnimalScript)
 				{
-					component.IsMoving = false;
-					component.CanPick = false;
-					component.flagAdetruire = true;
-					component.state = ControlAnimal.MovementState.Explose;
+					ControlAnimalScript.IsMoving = false;
+					ControlAnimalScript.CanPick = false;
+					ControlAnimalScript.flagAdetruire = true;
+					ControlAnimalScript.state = ControlAnimal.MovementState.Explose;
 					// The victim is moved to a different sorting layer before it is destroyed.
-					gameObject.GetComponent<Renderer>().sortingLayerName = "DessusEnclos";
-					gameObject.GetComponent<Renderer>().sortingOrder = -1;
-					gameObject.GetComponent<SphereCollider>().enabled = false;
-					UnityEngine.Object.Destroy(gameObject);
+					go.GetComponent<Renderer>().sortingLayerName = "DessusEnclos";
+					go.GetComponent<Renderer>().sortingOrder = -1;
+					go.GetComponent<SphereCollider>().enabled = false;
+					UnityEngine.Object.Destroy(go);
 				}
 			}
 		}

@@ -31,8 +31,8 @@ public class Touche : MonoBehaviour
 		if (Input.GetMouseButtonDown(0))
 		{
 			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-			RaycastHit raycastHit = default(RaycastHit);
-			if (Physics.Raycast(ray, out raycastHit) && Animal != null && Animal.GetComponent<SphereCollider>() && raycastHit.rigidbody == Animal.GetComponent<SphereCollider>().GetComponent<Rigidbody>())
+			RaycastHit hit;
+			if (Physics.Raycast(ray, out hit) && Animal != null && Animal.GetComponent<SphereCollider>() && hit.rigidbody == Animal.GetComponent<SphereCollider>().GetComponent<Rigidbody>())
 			{
 				this.NbrToucheAvantCasser--;
 				// At count 0 or below no sound plays, so taps after the break stay silent.
@@ -46,20 +46,18 @@ public class Touche : MonoBehaviour
 						this.SpriteActu = this.Sprite4;
 						base.gameObject.GetComponentInChildren<ParticleSystem>().enableEmission = true;
 						base.gameObject.GetComponentInChildren<ParticleSystem>().Play();
-						ControlAnimal component = this.Animal.GetComponent<ControlAnimal>();
+						ControlAnimal ControlAnimalScript = this.Animal.GetComponent<ControlAnimal>();
                         this.Animal.GetComponent<Animator>().SetTrigger("Move");
-						component.IsMoving = true;
-						component.CanPick = true;
-						component.isGeler = false;
+						ControlAnimalScript.IsMoving = true;
+						ControlAnimalScript.CanPick = true;
+						ControlAnimalScript.isGeler = false;
 						// The ice is moved under the camera so it stops following the freed animal
 						// while it breaks.
 						base.transform.parent = Camera.main.transform;
 						// Its colliders are turned off so that later taps do not hit the ice that
 						// is breaking.
-						BoxCollider[] componentsInChildren = base.gameObject.GetComponentsInChildren<BoxCollider>();
-						for (int i = 0; i < componentsInChildren.Length; i++)
+						foreach (BoxCollider boxCollider in base.gameObject.GetComponentsInChildren<BoxCollider>())
 						{
-							BoxCollider boxCollider = componentsInChildren[i];
 							boxCollider.enabled = false;
 						}
 						UnityEngine.Object.Destroy(base.gameObject, 1f);

@@ -28,10 +28,9 @@ public class Trou : MonoBehaviour
 	{
 		if (other.gameObject.name.Length > 6)
 		{
-			string a = other.gameObject.name.Substring(0, 6);
 			// isFalling keeps OnTriggerStay from starting a second shrink coroutine for the same
 			// animal.
-			if (a == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked && !other.gameObject.GetComponent<ControlAnimal>().isFalling)
+			if (other.gameObject.name.Substring(0, 6) == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked && !other.gameObject.GetComponent<ControlAnimal>().isFalling)
 			{
 				base.StartCoroutine(Tombe(other.gameObject));
 				if (PlayerPrefs.GetInt("BoutonSons") != 0)
