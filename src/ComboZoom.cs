@@ -16,8 +16,8 @@ public class ComboZoom : MonoBehaviour
 	private void Start()
 	{
 		this.Alpha = new Color(0f, 0f, 0f, 0.1f);
-		this.SpriteCombo = base.gameObject.GetComponent<SpriteRenderer>();
-		this.ScaleInit = base.gameObject.transform.localScale;
+		this.SpriteCombo = gameObject.GetComponent<SpriteRenderer>();
+		this.ScaleInit = gameObject.transform.localScale;
 		this.Timer = Time.fixedTime;
 	}
 	
@@ -29,16 +29,16 @@ public class ComboZoom : MonoBehaviour
 		{
 			if (Time.fixedTime < this.Timer + this.TimeZoom)
 			{
-				base.gameObject.transform.localScale += this.VitesseScale;
+				gameObject.transform.localScale += this.VitesseScale;
 			}
-			else if (base.gameObject.transform.localScale.x > this.ScaleInit.x)
+			else if (gameObject.transform.localScale.x > this.ScaleInit.x)
 			{
-				base.gameObject.transform.localScale -= this.VitesseScale;
+				gameObject.transform.localScale -= this.VitesseScale;
 				this.SpriteCombo.color -= this.Alpha;
 			}
 			else
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

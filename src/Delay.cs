@@ -10,14 +10,14 @@ public class Delay : MonoBehaviour
 	
 	private void Start()
 	{
-		base.gameObject.GetComponent<MultiAnim>().enabled = false;
-		base.StartCoroutine(StartWithDelay(this.TimeDelay));
+		gameObject.GetComponent<MultiAnim>().enabled = false;
+		StartCoroutine(StartWithDelay(this.TimeDelay));
 	}
 	
 	private IEnumerator StartWithDelay(float fDelay)
 	{
 		yield return new WaitForSeconds(fDelay);
-		base.gameObject.GetComponent<MultiAnim>().enabled = true;
+		gameObject.GetComponent<MultiAnim>().enabled = true;
 		yield break;
 	}
 }

@@ -9,7 +9,7 @@ public class DesaturationWarrior : MonoBehaviour
 	{
 		// Only tints objects that have a SpriteRenderer, and only in Warrior mode. World5Ferme
 		// gets a blue-grey tint instead of grey.
-		if (PlayerPrefs.GetString("Mode") == "Warrior" && base.gameObject.GetComponent<SpriteRenderer>())
+		if (PlayerPrefs.GetString("Mode") == "Warrior" && gameObject.GetComponent<SpriteRenderer>())
 		{
 			
 			if (Application.loadedLevelName == "World5Ferme")
@@ -18,7 +18,7 @@ public class DesaturationWarrior : MonoBehaviour
 			}
 			else
 			{
-				base.gameObject.GetComponent<SpriteRenderer>().color = new Color(this.Desaturation, this.Desaturation, this.Desaturation, 1f);
+				gameObject.GetComponent<SpriteRenderer>().color = new Color(this.Desaturation, this.Desaturation, this.Desaturation, 1f);
 			}
 		}
 	}

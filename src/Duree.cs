@@ -11,7 +11,7 @@ public class Duree : MonoBehaviour
 	{
 		this.nbrTour = 0;
 		this.TimeFix = Time.fixedTime;
-		this.Anim = base.gameObject.GetComponent<MultiAnim>();
+		this.Anim = gameObject.GetComponent<MultiAnim>();
 	}
 	
 	private void Update()
@@ -25,7 +25,7 @@ public class Duree : MonoBehaviour
 			this.TimeFix = Time.fixedTime;
 			if (this.nbrTour == 2)
 			{
-				UnityEngine.Object.Destroy(base.gameObject);
+				Destroy(gameObject);
 			}
 		}
 	}

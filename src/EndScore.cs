@@ -6,13 +6,13 @@ public class EndScore : MonoBehaviour
 	{
 		// The collider is turned off before ending the game so that a second tap cannot call
 		// ActiveFinPartie again.
-		base.GetComponent<BoxCollider>().enabled = false;
+		GetComponent<BoxCollider>().enabled = false;
 		MenuScore.instance.ActiveFinPartie();
 	}
 	
 	private void OnClick()
 	{
-		base.GetComponent<BoxCollider>().enabled = false;
+		GetComponent<BoxCollider>().enabled = false;
 		MenuScore.instance.ActiveFinPartie();
 	}
 }

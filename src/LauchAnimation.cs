@@ -12,9 +12,9 @@ public class LauchAnimation : MonoBehaviour
 	
 	private void Awake()
 	{
-		this.Anim = base.gameObject.GetComponent<Animator>();
-		this.Particles = base.gameObject.GetComponentInChildren<ParticleSystem>();
-		this.MyTransforme = base.transform;
+		this.Anim = gameObject.GetComponent<Animator>();
+		this.Particles = gameObject.GetComponentInChildren<ParticleSystem>();
+		this.MyTransforme = transform;
 	}
 	
 	private void Update()

@@ -9,6 +9,6 @@ public class LoadPrefabLevel : MonoBehaviour
 	/// </summary>
 	private void OnClick()
 	{
-		UnityEngine.Object.Instantiate(this.PrefabLevel);
+		Instantiate(this.PrefabLevel);
 	}
 }

@@ -19,24 +19,24 @@ public class Locked : MonoBehaviour
 		{
 			if (PlayerPrefs.GetInt(this.Monde + this.Mode) > PlayerPrefs.GetInt("ValueMedailleBronze" + this.Mode))
 			{
-				base.GetComponent<SpriteRenderer>().enabled = false;
-				base.gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = true;
+				GetComponent<SpriteRenderer>().enabled = false;
+				gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = true;
 			}
 			else
 			{
-				base.GetComponent<SpriteRenderer>().enabled = true;
-				base.gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = false;
+				GetComponent<SpriteRenderer>().enabled = true;
+				gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = false;
 			}
 		}
 		else if (PlayerPrefs.GetInt(this.Monde + this.Mode) > PlayerPrefs.GetInt("ValueMedailleArgent" + this.Mode))
 		{
-			base.GetComponent<SpriteRenderer>().enabled = false;
-			base.gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = true;
+			GetComponent<SpriteRenderer>().enabled = false;
+			gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = true;
 		}
 		else
 		{
-			base.GetComponent<SpriteRenderer>().enabled = true;
-			base.gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = false;
+			GetComponent<SpriteRenderer>().enabled = true;
+			gameObject.transform.parent.parent.GetComponent<BoxCollider>().enabled = false;
 		}
 	}
 }

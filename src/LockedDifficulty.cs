@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -26,11 +25,11 @@ public class LockedDifficulty : MonoBehaviour
 			{
 				// The parent's name, "Warrior" or "Fun", decides which counter is used. Any other
 				// name never unlocks.
-				if (base.transform.parent.name == "Warrior")
+				if (transform.parent.name == "Warrior")
 				{
 					this.iNbrMedailleWarrior++;
 				}
-				else if (base.transform.parent.name == "Fun")
+				else if (transform.parent.name == "Fun")
 				{
 					this.iNbrMedailleFun++;
 				}
@@ -38,10 +37,10 @@ public class LockedDifficulty : MonoBehaviour
 		}
 		
 		// With an empty key list the count 0 >= 0, so the mode unlocks at once.
-		if (base.transform.parent.name == "Fun" && this.iNbrMedailleFun >= this.MedailleMondeMonde.Length)
+		if (transform.parent.name == "Fun" && this.iNbrMedailleFun >= this.MedailleMondeMonde.Length)
 		{
-			base.GetComponent<SpriteRenderer>().enabled = false;
-			base.gameObject.transform.parent.GetComponent<BoxCollider>().enabled = true;
+			GetComponent<SpriteRenderer>().enabled = false;
+			gameObject.transform.parent.GetComponent<BoxCollider>().enabled = true;
 			// The Unlocked flag is only ever set to 1 here and never cleared.
 			if (PlayerPrefs.GetInt("UnlockedFun") == 0)
 			{
@@ -49,10 +48,10 @@ public class LockedDifficulty : MonoBehaviour
 			}
 		}
 		
-		if (base.transform.parent.name == "Warrior" && this.iNbrMedailleWarrior >= this.MedailleMondeMonde.Length)
+		if (transform.parent.name == "Warrior" && this.iNbrMedailleWarrior >= this.MedailleMondeMonde.Length)
 		{
-			base.GetComponent<SpriteRenderer>().enabled = false;
-			base.gameObject.transform.parent.GetComponent<BoxCollider>().enabled = true;
+			GetComponent<SpriteRenderer>().enabled = false;
+			gameObject.transform.parent.GetComponent<BoxCollider>().enabled = true;
 			if (PlayerPrefs.GetInt("UnlockedWarrior") == 0)
 			{
 				PlayerPrefs.SetInt("UnlockedWarrior", 1);

@@ -25,20 +25,20 @@ public class Medaille : MonoBehaviour
 	private void Start()
 	{
 		this.nbrMedaille = 0;
-		this.SpriteActu = base.GetComponent<SpriteRenderer>();
+		this.SpriteActu = GetComponent<SpriteRenderer>();
 		if (!this.ChoixDiff)
 		{
 			// Medal levels are 1 bronze, 2 silver and 3 or more gold, keyed by "Medaille" + scene
 			// + mode.
-			if (PlayerPrefs.GetInt("Medaille" + base.transform.parent.parent.GetComponent<StartSceneNGUI>().NomScene + PlayerPrefs.GetString("Mode")) >= 3)
+			if (PlayerPrefs.GetInt("Medaille" + transform.parent.parent.GetComponent<StartSceneNGUI>().NomScene + PlayerPrefs.GetString("Mode")) >= 3)
 			{
 				this.SpriteActu.sprite = this.MedailleOr;
 			}
-			else if (PlayerPrefs.GetInt("Medaille" + base.transform.parent.parent.GetComponent<StartSceneNGUI>().NomScene + PlayerPrefs.GetString("Mode")) >= 2)
+			else if (PlayerPrefs.GetInt("Medaille" + transform.parent.parent.GetComponent<StartSceneNGUI>().NomScene + PlayerPrefs.GetString("Mode")) >= 2)
 			{
 				this.SpriteActu.sprite = this.MedailleArgent;
 			}
-			else if (PlayerPrefs.GetInt("Medaille" + base.transform.parent.parent.GetComponent<StartSceneNGUI>().NomScene + PlayerPrefs.GetString("Mode")) >= 1)
+			else if (PlayerPrefs.GetInt("Medaille" + transform.parent.parent.GetComponent<StartSceneNGUI>().NomScene + PlayerPrefs.GetString("Mode")) >= 1)
 			{
 				this.SpriteActu.sprite = this.MedailleBronze;
 			}

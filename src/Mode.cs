@@ -8,13 +8,13 @@ public class Mode : MonoBehaviour
 {
 	private void Start()
 	{
-		if (PlayerPrefs.GetString("Mode") == base.gameObject.name)
+		if (PlayerPrefs.GetString("Mode") == gameObject.name)
 		{
-			base.gameObject.SetActive(true);
+			gameObject.SetActive(true);
 		}
 		else
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 }

@@ -9,7 +9,7 @@ public class PageChargement : MonoBehaviour
 	
 	private void Awake()
 	{
-		this.SpriteActu = base.gameObject.GetComponent<SpriteRenderer>();
+		this.SpriteActu = gameObject.GetComponent<SpriteRenderer>();
 		// Needs at least one sprite; the first one is the default screen.
 		this.SpriteActu.sprite = this.ListSprite[0];
 	}

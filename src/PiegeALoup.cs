@@ -13,10 +13,10 @@ public class PiegeALoup : MonoBehaviour
 	
 	private void Awake()
 	{
-		this.Bruitage = base.GetComponent<AudioSource>();
-		this.Anim = base.gameObject.GetComponent<Animator>();
+		this.Bruitage = GetComponent<AudioSource>();
+		this.Anim = gameObject.GetComponent<Animator>();
 		// The spawn effect plays once on creation; Update plays it again on expiry.
-		UnityEngine.Object.Instantiate(this.Effect, base.transform.position, Quaternion.identity);
+		Instantiate(this.Effect, transform.position, Quaternion.identity);
 		this.TimeFix = Time.fixedTime;
 	}
 	
@@ -38,8 +38,8 @@ public class PiegeALoup : MonoBehaviour
 				this.ModifSpeed(other.gameObject);
 				// The collider is turned off before the delayed destroy so that no further trigger
 				// events arrive in the 2 seconds left.
-				base.GetComponent<SphereCollider>().enabled = false;
-				UnityEngine.Object.Destroy(base.gameObject, 2f);
+				GetComponent<SphereCollider>().enabled = false;
+				Destroy(gameObject, 2f);
 			}
 		}
 	}
@@ -48,8 +48,8 @@ public class PiegeALoup : MonoBehaviour
 	{
 		// The penalty score popup is spawned before the animal is destroyed, because it needs the
 		// animal's position.
-		UnityEngine.Object.Instantiate(go.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
-		UnityEngine.Object.Destroy(go);
+		Instantiate(go.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
+		Destroy(go);
 	}
 	
 	private void Update()
@@ -58,10 +58,10 @@ public class PiegeALoup : MonoBehaviour
 		// later.
 		if (Time.fixedTime > this.TimeFix + this.Duration)
 		{
-			base.GetComponent<SphereCollider>().enabled = false;
+			GetComponent<SphereCollider>().enabled = false;
 			this.TimeFix = Time.fixedTime;
-			UnityEngine.Object.Instantiate(this.Effect, base.transform.position, Quaternion.identity);
-			UnityEngine.Object.Destroy(base.gameObject, 0.3f);
+			Instantiate(this.Effect, transform.position, Quaternion.identity);
+			Destroy(gameObject, 0.3f);
 		}
 	}
 }

@@ -7,7 +7,7 @@ public class PositionScore : MonoBehaviour
 	void Start () 
 	{
 	// Draws the text mesh on the "Score" sorting layer so it sorts with the sprites.
-	base.GetComponent<MeshRenderer>().sortingLayerName = "Score";
+	GetComponent<MeshRenderer>().sortingLayerName = "Score";
 	}
 
 }

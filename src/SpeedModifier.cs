@@ -18,8 +18,8 @@ public class SpeedModifier : MonoBehaviour
 	
 	private void Start()
 	{
-		this.Bruitage = base.gameObject.GetComponent<AudioSource>();
-		base.StartCoroutine(AnimeEnd());
+		this.Bruitage = gameObject.GetComponent<AudioSource>();
+		StartCoroutine(AnimeEnd());
 	}
 	
 	private void OnTriggerEnter(Collider other)
@@ -28,7 +28,7 @@ public class SpeedModifier : MonoBehaviour
 		{
 			if (other.gameObject.name.Substring(0, 6) == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked)
 			{
-				base.StartCoroutine(ModifSpeed(other.gameObject));
+				StartCoroutine(ModifSpeed(other.gameObject));
 				if (PlayerPrefs.GetInt("BoutonSons") != 0)
 				{
 					this.Bruitage.Play();
@@ -57,10 +57,10 @@ public class SpeedModifier : MonoBehaviour
 		// After Duree seconds the zone stops catching animals; after another Duree it is
 		// destroyed.
 		yield return new WaitForSeconds(this.Duree);
-		base.gameObject.GetComponent<SphereCollider>().enabled = false;
-		base.gameObject.GetComponent<MultiAnim>().AnimalToucher = true;
+		gameObject.GetComponent<SphereCollider>().enabled = false;
+		gameObject.GetComponent<MultiAnim>().AnimalToucher = true;
 		yield return new WaitForSeconds(this.Duree);
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 		yield return null;
 	}
 	

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -16,14 +15,14 @@ public class TNT : MonoBehaviour
 	
 	private void Awake()
 	{
-		this.Bruitage = base.gameObject.GetComponent<AudioSource>();
-		this.Anim = base.gameObject.GetComponent<Animator>();
+		this.Bruitage = gameObject.GetComponent<AudioSource>();
+		this.Anim = gameObject.GetComponent<Animator>();
 	}
 	
 	private void Start()
 	{
 		this.TimerFix = Time.fixedTime;
-		UnityEngine.Object.Instantiate(this.PrefabFumeeApparition, base.transform.position, Quaternion.identity);
+		Instantiate(this.PrefabFumeeApparition, transform.position, Quaternion.identity);
 	}
 	
 	private void OnTriggerStay(Collider other)
@@ -34,12 +33,12 @@ public class TNT : MonoBehaviour
 			{
 				// The radius grows to TailleExplosion before Explose runs, because Explose reads
 				// the collider bounds to find victims.
-				base.gameObject.GetComponent<SphereCollider>().radius = this.TailleExplosion;
+				gameObject.GetComponent<SphereCollider>().radius = this.TailleExplosion;
 				this.Explose();
 				// The collider is turned off after the blast so the explosion triggers only once,
 				// and the timeout stops so that it cannot cut the blast short.
-				base.gameObject.GetComponent<SphereCollider>().enabled = false;
-				base.enabled = false;
+				gameObject.GetComponent<SphereCollider>().enabled = false;
+				enabled = false;
 			}
 		}
 	}
@@ -53,15 +52,15 @@ public class TNT : MonoBehaviour
 		}
 		// The scale is reset so the enlarged radius is not scaled again when it is turned into
 		// world bounds.
-		base.transform.localScale = new Vector3(1f, 1f, 1f);
+		transform.localScale = new Vector3(1f, 1f, 1f);
 		GameObject[] Animaux = GameObject.FindGameObjectsWithTag("HorsEnclos");
 		foreach (GameObject go in Animaux)
 		{
 			// Victims are found by overlapping bounds (axis-aligned boxes), not by a true sphere
 			// test, so objects near the corners count too.
-			if (go.GetComponent<Renderer>().bounds.Intersects(base.gameObject.GetComponent<SphereCollider>().GetComponent<Collider>().bounds) && go != null)
+			if (go.GetComponent<Renderer>().bounds.Intersects(gameObject.GetComponent<SphereCollider>().GetComponent<Collider>().bounds) && go != null)
 			{
-				UnityEngine.Object.Instantiate(go.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
+				Instantiate(go.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
 				ControlAnimal ControlAnimalScript = go.GetComponent<ControlAnimal>();
 				// This only guards objects that have no ControlAnimal; the popup line above has
 				// already read from it.
@@ -75,11 +74,11 @@ public class TNT : MonoBehaviour
 					go.GetComponent<Renderer>().sortingLayerName = "DessusEnclos";
 					go.GetComponent<Renderer>().sortingOrder = -1;
 					go.GetComponent<SphereCollider>().enabled = false;
-					UnityEngine.Object.Destroy(go);
+					Destroy(go);
 				}
 			}
 		}
-		UnityEngine.Object.Destroy(base.gameObject, 0.8f);
+		Destroy(gameObject, 0.8f);
 	}
 	
 	private void Update()
@@ -87,10 +86,10 @@ public class TNT : MonoBehaviour
 		// With Duration = 2, an untouched TNT vanishes with smoke about 2 s after Start.
 		if (Time.fixedTime > this.TimerFix + this.Duration)
 		{
-			UnityEngine.Object.Instantiate(this.PrefabFumeeApparition, base.transform.position, Quaternion.identity);
+			Instantiate(this.PrefabFumeeApparition, transform.position, Quaternion.identity);
 			this.TimerFix = Time.fixedTime;
-			base.gameObject.GetComponent<SphereCollider>().enabled = false;
-			UnityEngine.Object.Destroy(base.gameObject, 0.2f);
+			gameObject.GetComponent<SphereCollider>().enabled = false;
+			Destroy(gameObject, 0.2f);
 		}
 	}
 }

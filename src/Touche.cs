@@ -22,8 +22,8 @@ public class Touche : MonoBehaviour
 	private void Start()
 	{
 		this.SpriteActu = this.Sprite1;
-		this.Animal = base.transform.parent.gameObject;
-		this.Bruitage = base.gameObject.GetComponent<AudioSource>();
+		this.Animal = transform.parent.gameObject;
+		this.Bruitage = gameObject.GetComponent<AudioSource>();
 	}
 	
 	private void Update()
@@ -44,8 +44,8 @@ public class Touche : MonoBehaviour
 				{
 					case 1:
 						this.SpriteActu = this.Sprite4;
-						base.gameObject.GetComponentInChildren<ParticleSystem>().enableEmission = true;
-						base.gameObject.GetComponentInChildren<ParticleSystem>().Play();
+						gameObject.GetComponentInChildren<ParticleSystem>().enableEmission = true;
+						gameObject.GetComponentInChildren<ParticleSystem>().Play();
 						ControlAnimal ControlAnimalScript = this.Animal.GetComponent<ControlAnimal>();
                         this.Animal.GetComponent<Animator>().SetTrigger("Move");
 						ControlAnimalScript.IsMoving = true;
@@ -53,14 +53,14 @@ public class Touche : MonoBehaviour
 						ControlAnimalScript.isGeler = false;
 						// The ice is moved under the camera so it stops following the freed animal
 						// while it breaks.
-						base.transform.parent = Camera.main.transform;
+						transform.parent = Camera.main.transform;
 						// Its colliders are turned off so that later taps do not hit the ice that
 						// is breaking.
-						foreach (BoxCollider boxCollider in base.gameObject.GetComponentsInChildren<BoxCollider>())
+						foreach (BoxCollider boxCollider in gameObject.GetComponentsInChildren<BoxCollider>())
 						{
 							boxCollider.enabled = false;
 						}
-						UnityEngine.Object.Destroy(base.gameObject, 1f);
+						Destroy(gameObject, 1f);
 						break;
 					case 2:
 						this.SpriteActu = this.Sprite3;
@@ -73,7 +73,7 @@ public class Touche : MonoBehaviour
 				}
 				// When the count drops to 0 or below, the default case keeps the last sprite and
 				// it is assigned again.
-				base.gameObject.GetComponent<SpriteRenderer>().sprite = this.SpriteActu;
+				gameObject.GetComponent<SpriteRenderer>().sprite = this.SpriteActu;
 			}
 		}
 	}

@@ -18,10 +18,10 @@ public class Trou : MonoBehaviour
 	private void Start()
 	{
 		this.NbrTombe = 0;
-		this.Bruitage = base.gameObject.GetComponent<AudioSource>();
+		this.Bruitage = gameObject.GetComponent<AudioSource>();
 		this.ScaleTombe = new Vector3(0.03f, 0.03f, 0.03f);
 		this.TimeFix = Time.fixedTime;
-		this.Anim = base.GetComponent<Animator>();
+		this.Anim = GetComponent<Animator>();
 	}
 	
 	private void OnTriggerStay(Collider other)
@@ -32,7 +32,7 @@ public class Trou : MonoBehaviour
 			// animal.
 			if (other.gameObject.name.Substring(0, 6) == "Animal" && !other.gameObject.GetComponent<ControlAnimal>().Picked && !other.gameObject.GetComponent<ControlAnimal>().isFalling)
 			{
-				base.StartCoroutine(Tombe(other.gameObject));
+				StartCoroutine(Tombe(other.gameObject));
 				if (PlayerPrefs.GetInt("BoutonSons") != 0)
 				{
 					this.Bruitage.Play();
@@ -47,7 +47,7 @@ public class Trou : MonoBehaviour
 		CA.IsMoving = false;
 		CA.isFalling = true;
 		CA.CanPick = false;
-		UnityEngine.Object.Instantiate(CA.PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
+		Instantiate(CA.PrefabScoreAnimalMoinDix, go.transform.position, Quaternion.identity);
 		// The go check stops the loop if the animal is destroyed elsewhere. From scale 1 at 0.03
 		// per 0.05 s, it reaches 0.3 in about 24 steps, about 1.2 s.
 		while (go && go.transform.localScale.x > this.ScaleFinal)
@@ -55,7 +55,7 @@ public class Trou : MonoBehaviour
 			go.transform.localScale -= this.ScaleTombe;
 			yield return new WaitForSeconds(0.05f);
 		}
-		UnityEngine.Object.Destroy(go);
+		Destroy(go);
 		this.NbrTombe++;
 		yield break;
 	}
@@ -65,14 +65,14 @@ public class Trou : MonoBehaviour
 		if (Time.fixedTime > this.TimeFix + this.Duration)
 		{
 			this.Anim.SetBool("Fin", true);
-			base.GetComponent<SphereCollider>().enabled = false;
+			GetComponent<SphereCollider>().enabled = false;
 			this.TimeFix = Time.fixedTime;
 		}
 		// NbrTombe is set to 4 so this branch runs only once.
 		if (this.NbrTombe == 3)
 		{
 			this.Anim.SetBool("Fin", true);
-			base.GetComponent<SphereCollider>().enabled = false;
+			GetComponent<SphereCollider>().enabled = false;
 			this.NbrTombe = 4;
 		}
 	}
