@@ -31,8 +31,8 @@ public class Aigle : MonoBehaviour {
 
 		PosSpawnDroit = GameObject.Find ("SpawnDroit").transform.position;
 		PosSpawnGauche = GameObject.Find ("SpawnGauche").transform.position;
-		int a = Random.Range (0, 2);
-		if(a == 0){
+		int SpawnRandom = Random.Range (0, 2);
+		if(SpawnRandom == 0){
 			transform.position = PosSpawnDroit;
 			transform.eulerAngles = new Vector3(0, 0, 300);
 		}else{
@@ -90,10 +90,10 @@ public class Aigle : MonoBehaviour {
 					bAnimalVert = false;bAnimalBleu = false;
 					bPiafKeep = false;
 					if(AnimalChopper){
-						ControlAnimal a = AnimalChopper.GetComponent<ControlAnimal>();
-						if(a){
-							a.IsMoving = true;
-							a.CanPick = true;
+						ControlAnimal CAscript = AnimalChopper.GetComponent<ControlAnimal>();
+						if(CAscript){
+							CAscript.IsMoving = true;
+							CAscript.CanPick = true;
 							AnimalChopper.transform.parent = null;
 							// Restores the cloud animation speed saved in Drop.
 							AnimNuage.speed = VitesseNuage; }
@@ -124,10 +124,10 @@ public class Aigle : MonoBehaviour {
 		// Freezes the cloud animation while an animal is carried.
 		AnimNuage.speed = 0;
 		bPiafKeep = true;
-		ControlAnimal a = go.GetComponent<ControlAnimal>();
-		if(a){
-			a.IsMoving = false;
-			a.CanPick = false;
+		ControlAnimal CAscript = go.GetComponent<ControlAnimal>();
+		if(CAscript){
+			CAscript.IsMoving = false;
+			CAscript.CanPick = false;
 			// Parenting makes the animal follow the eagle without further updates.
 			go.transform.parent = transform;
 		}

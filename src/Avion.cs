@@ -56,10 +56,10 @@ public class Avion : MonoBehaviour {
 	}
 
 	void Drop(GameObject go){
-		ControlAnimal a = go.GetComponent<ControlAnimal>();
-		if(a){a.IsMoving = false;a.CanPick = false;a.flagAdetruire = true;
+		ControlAnimal CAscript = go.GetComponent<ControlAnimal>();
+		if(CAscript){CAscript.IsMoving = false;CAscript.CanPick = false;CAscript.flagAdetruire = true;
 			// Spawns the minus-ten score marker before the animal is destroyed.
-			Instantiate(a.PrefabScoreAnimalMoinDix,go.transform.position,Quaternion.identity);
+			Instantiate(CAscript.PrefabScoreAnimalMoinDix,go.transform.position,Quaternion.identity);
 			Destroy(go); }
 
 	}

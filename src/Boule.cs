@@ -39,8 +39,8 @@ public class Boule : MonoBehaviour { //Impulsion de la boule
 		Anim = gameObject.GetComponent<Animator> ();
 
 		//choix de lancer sur la gauche ou droite
-		int a = Random.Range (0, 2);
-		if (a == 0) {
+		int SpawnRandom = Random.Range (0, 2);
+		if (SpawnRandom == 0) {
 			// The door flags record which pen door the ball starts inside, so it can pass out
 			// through that door once.
 			DansBoxBas = false; DansBoxHaut = true;
@@ -109,15 +109,15 @@ public class Boule : MonoBehaviour { //Impulsion de la boule
 		if(go != null && go.GetComponent<ControlAnimal>().state != ControlAnimal.MovementState.Explose){
 
 			Instantiate(go.GetComponent<ControlAnimal>().PrefabScoreAnimalMoinDix,go.transform.position,Quaternion.identity);
-			ControlAnimal a = go.GetComponent<ControlAnimal>();
-			if(a){
-				a.state = ControlAnimal.MovementState.Explose;
+			ControlAnimal CAscript = go.GetComponent<ControlAnimal>();
+			if(CAscript){
+				CAscript.state = ControlAnimal.MovementState.Explose;
 				go.GetComponent<Animator>().SetTrigger("Explose");
 				// The scale is halved, the animal is frozen and it is destroyed after 2 seconds.
 				go.transform.localScale /= 2;
-				a.IsMoving = false;
-				a.CanPick = false;
-				a.flagAdetruire = true;
+				CAscript.IsMoving = false;
+				CAscript.CanPick = false;
+				CAscript.flagAdetruire = true;
 				Destroy(go,2);
 			}
 

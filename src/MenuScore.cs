@@ -785,8 +785,8 @@ public class MenuScore : MonoBehaviour
 
 	private void ActiveAllBoutons ()
 	{
-		foreach (ActiveButton tempo in BoutonsMenuScore) {
-			tempo.Activate = true;
+		foreach (ActiveButton bouton in BoutonsMenuScore) {
+			bouton.Activate = true;
 		}
 	}
 

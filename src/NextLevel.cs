@@ -34,8 +34,8 @@ public class NextLevel : MonoBehaviour
 	{
 		// desactive les boxs colliders des bouttons
 		BoxCollider[] Boutons = gameObject.transform.parent.GetComponentsInChildren<BoxCollider> ();
-		foreach (BoxCollider boutons in Boutons) {
-			boutons.enabled = false;
+		foreach (BoxCollider bouton in Boutons) {
+			bouton.enabled = false;
 		} 
 				
 

@@ -40,22 +40,22 @@ public class PageShopScore : MonoBehaviour {
 		else
 			bBoxNextButtonActive = false;
 		}
-		GameObject[] z = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
+		GameObject[] Boutons = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
 		
 		// Every home-screen button is switched off while the shop covers the score screen, both
 		// its collider and its ActiveButton state.
-		foreach(GameObject p in z)
+		foreach(GameObject bouton in Boutons)
 		{
-			if (p.GetComponent<BoxCollider>())
-				p.GetComponent<BoxCollider>().enabled = false;
+			if (bouton.GetComponent<BoxCollider>())
+				bouton.GetComponent<BoxCollider>().enabled = false;
 				
-			if (p.GetComponent<ActiveButton>())
-				p.GetComponent<ActiveButton>().Activate = false;
+			if (bouton.GetComponent<ActiveButton>())
+				bouton.GetComponent<ActiveButton>().Activate = false;
 		}
 
-			foreach(SpriteRenderer p in goMedaille)
+			foreach(SpriteRenderer medaille in goMedaille)
 			{
-				p.enabled = false;
+				medaille.enabled = false;
 			}
 
 		// OnMouseUpAsButton and OnClick do the same work so the button answers both Unity mouse
@@ -75,20 +75,20 @@ public class PageShopScore : MonoBehaviour {
 		else
 			bBoxNextButtonActive = false;
 		}
-		GameObject[] z = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
+		GameObject[] Boutons = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
 		
-		foreach(GameObject p in z)
+		foreach(GameObject bouton in Boutons)
 		{
-			if (p.GetComponent<BoxCollider>())
-				p.GetComponent<BoxCollider>().enabled = false;
+			if (bouton.GetComponent<BoxCollider>())
+				bouton.GetComponent<BoxCollider>().enabled = false;
 				
-			if (p.GetComponent<ActiveButton>())
-				p.GetComponent<ActiveButton>().Activate = false;
+			if (bouton.GetComponent<ActiveButton>())
+				bouton.GetComponent<ActiveButton>().Activate = false;
 		}
 		
-		foreach(SpriteRenderer p in goMedaille)
+		foreach(SpriteRenderer medaille in goMedaille)
 		{
-			p.enabled = false;
+			medaille.enabled = false;
 		}
 
 		goPageShop.SetActive(true);

@@ -18,24 +18,24 @@ public class PageShopScoreRetour : MonoBehaviour
 	
 	void OnMouseUpAsButton ()
 	{
-		GameObject[] z = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
+		GameObject[] Boutons = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
 		
-		foreach(GameObject p in z)
+		foreach(GameObject bouton in Boutons)
 		{
-			if (p.GetComponent<BoxCollider>())
-				p.GetComponent<BoxCollider>().enabled = true;
+			if (bouton.GetComponent<BoxCollider>())
+				bouton.GetComponent<BoxCollider>().enabled = true;
 				
-			if (p.GetComponent<ActiveButton>())
-				p.GetComponent<ActiveButton>().Activate = true;
+			if (bouton.GetComponent<ActiveButton>())
+				bouton.GetComponent<ActiveButton>().Activate = true;
 		}
 		// Restores the next button only as far as it was before the shop opened; without
 		// PageShopScore.instance its state is left untouched.
 		if(PageShopScore.instance)
 			if(!PageShopScore.instance.bBoxNextButtonActive)
 				boxNextButton.enabled = false;
-		foreach(SpriteRenderer p in goMedaille)
+		foreach(SpriteRenderer medaille in goMedaille)
 		{
-			p.enabled = true;
+			medaille.enabled = true;
 		}
 
 		// This end-of-game button stays unclickable after returning from the shop.
@@ -57,22 +57,22 @@ public class PageShopScoreRetour : MonoBehaviour
 	/// </summary>
 	void OnClick ()
 	{
-		GameObject[] z = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
+		GameObject[] Boutons = GameObject.FindGameObjectsWithTag("BoutonAcceuil");
 		
-		foreach(GameObject p in z)
+		foreach(GameObject bouton in Boutons)
 		{
-			if (p.GetComponent<BoxCollider>())
-				p.GetComponent<BoxCollider>().enabled = true;
+			if (bouton.GetComponent<BoxCollider>())
+				bouton.GetComponent<BoxCollider>().enabled = true;
 				
-			if (p.GetComponent<ActiveButton>())
-				p.GetComponent<ActiveButton>().Activate = true;
+			if (bouton.GetComponent<ActiveButton>())
+				bouton.GetComponent<ActiveButton>().Activate = true;
 		}
 		if(PageShopScore.instance)
 			if(!PageShopScore.instance.bBoxNextButtonActive)
 				boxNextButton.enabled = false;
-		foreach(SpriteRenderer p in goMedaille)
+		foreach(SpriteRenderer medaille in goMedaille)
 		{
-			p.enabled = true;
+			medaille.enabled = true;
 		}
 		
 		GameObject temp = GameObject.Find("BoutonFindePartie_03");

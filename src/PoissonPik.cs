@@ -26,8 +26,8 @@ public class PoissonPik : MonoBehaviour {
 		Anim = GetComponent<Animator> ();
 		// Spikes start hidden; Start repeats this so the state is reset even if Awake ran first.
 		Anim.SetBool ("Pik", false);
-		int a = Random.Range (0, 2);
-		if (a == 0) {
+		int SpawnRandom = Random.Range (0, 2);
+		if (SpawnRandom == 0) {
 			DansBoxBas = false; DansBoxHaut = true;
 			SpawnDroit = true;
 			transform.position = PosSpawnDroit;
@@ -105,8 +105,8 @@ public class PoissonPik : MonoBehaviour {
 	}
 
 	void Drop(GameObject go){
-		ControlAnimal a = go.GetComponent<ControlAnimal>();
-		if(a){
+		ControlAnimal CAscript = go.GetComponent<ControlAnimal>();
+		if(CAscript){
 			go.GetComponent<Animator>().SetBool("Eclate",true);
 			// Turning off the animal's colliders stops further trigger events while it pops.
 			SphereCollider[] cols = go.GetComponentsInChildren<SphereCollider>();
@@ -114,8 +114,8 @@ public class PoissonPik : MonoBehaviour {
 				s.enabled = false;
 			}
 			go.transform.localScale = new Vector3(1, 1, 1);
-			a.IsMoving = false;a.CanPick = false;
-			a.flagAdetruire = true;
+			CAscript.IsMoving = false;CAscript.CanPick = false;
+			CAscript.flagAdetruire = true;
 			Destroy(go,1.2f);
 		}
 

@@ -34,12 +34,12 @@ public class StartScene : MonoBehaviour
 		// Coming from pause or the end-of-game button, the music leaves in-game mode and restarts.
 		if(Time.timeScale == 0 || gameObject.name == "BoutonFindePartie_0")
 				{
-					Music mdd = GameObject.Find("MusicGlobal").GetComponent<Music>();
+					Music musique = GameObject.Find("MusicGlobal").GetComponent<Music>();
 		
-							         mdd.isInGame = false;
-							         mdd.reboot = true;
+							         musique.isInGame = false;
+							         musique.reboot = true;
 									if(PlayerPrefs.GetInt("BoutonSons") == 2)
-							         mdd.pause = false;
+							         musique.pause = false;
 								
 		}
 		// Mode buttons store their own object name as the mode, so those names must match the mode
