@@ -79,7 +79,7 @@ public class AnimeFinMonde : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        test = false;
+        bDejaCompte = false;
         bTestFinish = false;
         goCurrentScore = GameObject.Find("HUD/ScoreCurrent");
         Finished = GameObject.Find("Finish");
@@ -185,10 +185,10 @@ public class AnimeFinMonde : MonoBehaviour
     {
         // Animals are frozen and made unpickable; their sprite is hidden only when nothing is
         // exploding and isEnChemin is false.
-        GameObject[] goMO = GameObject.FindGameObjectsWithTag("HorsEnclos");
-        if (goMO != null)
+        GameObject[] AnimauxHorsEnclos = GameObject.FindGameObjectsWithTag("HorsEnclos");
+        if (AnimauxHorsEnclos != null)
         {
-            foreach (GameObject ani in goMO)
+            foreach (GameObject ani in AnimauxHorsEnclos)
             {
                 if (ani != null)
                 {
@@ -206,10 +206,10 @@ public class AnimeFinMonde : MonoBehaviour
         // Change de nom car vient juste d'apparaitre
         if (FlagPositionneDepartAnimalGauche)
         {
-            GameObject[] goMO2 = GameObject.FindGameObjectsWithTag("EnclosDroit");
-            if (goMO2 != null)
+            GameObject[] AnimauxEnclosDroit = GameObject.FindGameObjectsWithTag("EnclosDroit");
+            if (AnimauxEnclosDroit != null)
             {
-                foreach (GameObject ani in goMO2)
+                foreach (GameObject ani in AnimauxEnclosDroit)
                 {
                     if (ani != null)
                     {
@@ -228,10 +228,10 @@ public class AnimeFinMonde : MonoBehaviour
         // Change de nom car vient juste d'apparaitre
         if (FlagPositionneDepartAnimalDroit)
         {
-            GameObject[] goMO3 = GameObject.FindGameObjectsWithTag("EnclosGauche");
-            if (goMO3 != null)
+            GameObject[] AnimauxEnclosGauche = GameObject.FindGameObjectsWithTag("EnclosGauche");
+            if (AnimauxEnclosGauche != null)
             {
-                foreach (GameObject ani in goMO3)
+                foreach (GameObject ani in AnimauxEnclosGauche)
                 {
                     if (ani != null)
                     {
@@ -252,8 +252,9 @@ public class AnimeFinMonde : MonoBehaviour
     // démarrage des animaux (si animaux sur leur enclos)
     IEnumerator Depart()
     {
-        // test keeps the pen scoring from running a second time, because Depart can be restarted.
-        if (test == false)
+        // bDejaCompte keeps the pen scoring from running a second time, because Depart can be
+        // restarted.
+        if (bDejaCompte == false)
         {
             // Each animal left in a pen turns into a particle burst and a +10 pop-up, then is
             // destroyed.
@@ -282,7 +283,7 @@ public class AnimeFinMonde : MonoBehaviour
 					Destroy(Animal);
 				}
 			}
-            test = true;
+            bDejaCompte = true;
         }
         
         // BoutonSons 0 means silent; 1 turns the global music source off; 2 only pauses it through
@@ -476,6 +477,6 @@ public class AnimeFinMonde : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    bool test;
+    bool bDejaCompte;
     bool bTestFinish;
 }

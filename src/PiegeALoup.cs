@@ -35,7 +35,7 @@ public class PiegeALoup : MonoBehaviour
 				{
 					this.Bruitage.Play();
 				}
-				this.ModifSpeed(other.gameObject);
+				this.Attrape(other.gameObject);
 				// The collider is turned off before the delayed destroy so that no further trigger
 				// events arrive in the 2 seconds left.
 				GetComponent<SphereCollider>().enabled = false;
@@ -44,7 +44,7 @@ public class PiegeALoup : MonoBehaviour
 		}
 	}
 	
-	private void ModifSpeed(GameObject go)
+	private void Attrape(GameObject go)
 	{
 		// The penalty score popup is spawned before the animal is destroyed, because it needs the
 		// animal's position.

@@ -10,8 +10,8 @@ public class SpawnManager : MonoBehaviour {
 	private Vector3 SpawnGauchePos;
 	private GameObject AnimalDroitInstance;
 	private GameObject AnimalGaucheInstance;
-	private int i = 0;
-	private int j = 0;
+	private int NbrAnimalDroit = 0;
+	private int NbrAnimalGauche = 0;
 	
 	private float timer;
 	private int DebitLancement = 1;
@@ -166,8 +166,8 @@ public class SpawnManager : MonoBehaviour {
 			// or 12 characters of the name.
 			AnimalDroitInstance.tag = "HorsEnclos";
 			// The counter keeps names unique, e.g. AnimalDroit0, AnimalDroit1.
-			AnimalDroitInstance.name = "AnimalDroit" + i;
-			i = i + 1;
+			AnimalDroitInstance.name = "AnimalDroit" + NbrAnimalDroit;
+			NbrAnimalDroit = NbrAnimalDroit + 1;
 		}
 		else
 		{
@@ -232,8 +232,8 @@ public class SpawnManager : MonoBehaviour {
 				}
 			}
 			AnimalGaucheInstance.tag = "HorsEnclos";
-			AnimalGaucheInstance.name = "AnimalGauche" + j;
-			j = j + 1;
+			AnimalGaucheInstance.name = "AnimalGauche" + NbrAnimalGauche;
+			NbrAnimalGauche = NbrAnimalGauche + 1;
 		}
 	}
 }
