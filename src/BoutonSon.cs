@@ -36,34 +36,34 @@ public class BoutonSon : MonoBehaviour {
 		switch( ValueBoutonSon )
 		{
 			case 0:
-				GameObject[] GmFS = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmFS)
+				GameObject[] Musiques0 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques0)
 				go.GetComponent<AudioSource>().enabled = false;
 				
-				GameObject[] GmFS2 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmFS2)
+				GameObject[] Ambiances0 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances0)
 				go.GetComponent<AudioSource>().enabled = false;
 				
 			AudioListener.volume = 0f;
 				break;
 			case 1:
-				GameObject[] GmTS = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmTS)
+				GameObject[] Musiques1 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques1)
 				go.GetComponent<AudioSource>().enabled = false;
 				
-				GameObject[] GmTS2 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmTS2)
+				GameObject[] Ambiances1 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances1)
 				go.GetComponent<AudioSource>().enabled = true;
 				
 				AudioListener.volume =1;
 				break;
 			case 2:
-				GameObject[] GmDS = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmDS)
+				GameObject[] Ambiances2 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances2)
 				go.GetComponent<AudioSource>().enabled = false;
 				
-				GameObject[] GmDS2 = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmDS2)
+				GameObject[] Musiques2 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques2)
 				go.GetComponent<AudioSource>().enabled = true;
 				
 				AudioListener.volume =1;
@@ -111,8 +111,8 @@ public class BoutonSon : MonoBehaviour {
 			case 0:
 				SpriteActu.sprite = sprite0;
 				
-				GameObject[] GmFS2 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmFS2)
+				GameObject[] Ambiances0 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances0)
 				go.GetComponent<AudioSource>().enabled = false;
 				
 			AudioListener.volume = 0f;
@@ -120,24 +120,24 @@ public class BoutonSon : MonoBehaviour {
 			case 1:
 				SpriteActu.sprite = sprite1;
 				
-				GameObject[] GmFS = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmFS)
+				GameObject[] Musiques1 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques1)
 				go.GetComponent<AudioSource>().enabled = false;
 				
-				GameObject[] GmTS2 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmTS2)
+				GameObject[] Ambiances1 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances1)
 				go.GetComponent<AudioSource>().enabled = true;
 				
 				AudioListener.volume =1;
 				break;
 			case 2:
 				SpriteActu.sprite = sprite2;
-				GameObject[] GmFS3 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmFS3)
+				GameObject[] Ambiances2 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances2)
 				go.GetComponent<AudioSource>().enabled = false;
 				
-				GameObject[] GmDS2 = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmDS2)
+				GameObject[] Musiques2 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques2)
 				go.GetComponent<AudioSource>().enabled =true;
 				
 				Music.instance.pause=false;
@@ -172,8 +172,8 @@ public class BoutonSon : MonoBehaviour {
 			case 0:
 				SpriteActu.sprite = sprite0;
 				
-				GameObject[] GmFS2 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmFS2)
+				GameObject[] Ambiances0 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances0)
 				go.GetComponent<AudioSource>().enabled = false;
 			
 				
@@ -183,13 +183,13 @@ public class BoutonSon : MonoBehaviour {
 			case 1:
 				SpriteActu.sprite = sprite1;
 				
-				GameObject[] GmFS = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmFS)
+				GameObject[] Musiques1 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques1)
 				go.GetComponent<AudioSource>().enabled = false;
 			
 				
-				GameObject[] GmTS2 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmTS2)
+				GameObject[] Ambiances1 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances1)
 				go.GetComponent<AudioSource>().enabled = true;
 				
 				
@@ -198,12 +198,12 @@ public class BoutonSon : MonoBehaviour {
 				break;
 			case 2:
 				SpriteActu.sprite = sprite2;
-				GameObject[] GmFS3 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject go in GmFS3)
+				GameObject[] Ambiances2 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject go in Ambiances2)
 				go.GetComponent<AudioSource>().enabled = false;
 				
-				GameObject[] GmDS = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject go in GmDS)
+				GameObject[] Musiques2 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject go in Musiques2)
 				go.GetComponent<AudioSource>().enabled = true;
 				
 				Music.instance.pause=false;

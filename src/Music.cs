@@ -75,38 +75,38 @@ public class Music : MonoBehaviour {
 		// except track 3.
 		switch (PlayerPrefs.GetInt("BoutonSons")){
 		case 0:
-			GameObject[] zikNonActive = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject g in zikNonActive){
+			GameObject[] Ambiances0 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject g in Ambiances0){
 				g.GetComponent<AudioSource>().enabled = false;
 			}
 			
-			GameObject[] musNonActive = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject g in musNonActive){
+			GameObject[] Musiques0 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject g in Musiques0){
 				g.GetComponent<AudioSource>().enabled = false;
 			}
 			AudioListener.volume = 0;
 			break;
 		case 1:
-			GameObject[] musiqueNonActive = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject g in musiqueNonActive){
+			GameObject[] Musiques1 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject g in Musiques1){
 				g.GetComponent<AudioSource>().enabled = false;
 			}
 			
-			GameObject[] zikActive = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject g in zikActive){
+			GameObject[] Ambiances1 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject g in Ambiances1){
 				g.GetComponent<AudioSource>().enabled = true;
 				g.GetComponent<AudioSource>().Play();
 			}
 			AudioListener.volume = 1;
 			break;
 		case 2:
-			GameObject[] zikActive1 = GameObject.FindGameObjectsWithTag("Ambiance");
-			foreach(GameObject g in zikActive1){
+			GameObject[] Ambiances2 = GameObject.FindGameObjectsWithTag("Ambiance");
+			foreach(GameObject g in Ambiances2){
 				g.GetComponent<AudioSource>().enabled = false;
 			}
 			
-			GameObject[] musicActive = GameObject.FindGameObjectsWithTag("Musique");
-			foreach(GameObject g in musicActive){
+			GameObject[] Musiques2 = GameObject.FindGameObjectsWithTag("Musique");
+			foreach(GameObject g in Musiques2){
 				if(g.GetComponent<AudioSource>().enabled == false){
 					g.GetComponent<AudioSource>().enabled = true;
 				}
