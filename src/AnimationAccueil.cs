@@ -44,19 +44,19 @@ public class AnimationAccueil : MonoBehaviour {
 		if (bBoutonSortie)
 		{
 			// bDeploiement keeps the exit prefab to one instance per cycle.
-			if (!bDeploiement)									// Si le bouton n'est pas deployÃ©
+			if (!bDeploiement)									// Si le bouton n'est pas deployé
 			{
 				SpriteBoutonOption.enabled = false;												// On cache le bouton Option
-				Anim.SetBool("Pause", true);															// Gere l'Ã©tat de l'animtion du bouton option
+				Anim.SetBool("Pause", true);															// Gere l'état de l'animtion du bouton option
 				
 				BoutonSortie = Instantiate(PrefabBoutonSortie) as GameObject;						// Instantie le prefab BoutonSortie
-				bDeploiement = true;															// Etat bouton deployÃ©
+				bDeploiement = true;															// Etat bouton deployé
 			}
 			
 			if ((BoutonSortie != null) && BoutonSortie.GetComponent<Animator>().GetBool("BoutonSortieFin"))										// Si la sortie du bouton est termine
 			{
 				SpriteBoutonOption.enabled = true;												// On reactive le bouton Option
-				Anim.SetBool("Pause", false);															// Gere l'Ã©tat de l'animation du bouton option		
+				Anim.SetBool("Pause", false);															// Gere l'état de l'animation du bouton option		
 				BoutonMoveSortie = Instantiate(PrefabBoutonMoveSortie) as GameObject;				// Instantie le prefab bouton "bouger"						
 				Destroy(BoutonSortie);																// Destruction du prefab
 				// Clearing the reference stops this branch from firing next frame and creating a
@@ -67,7 +67,7 @@ public class AnimationAccueil : MonoBehaviour {
 			else if ((BoutonMoveSortie != null) && bBoutonRentre)									// Si le bouton peux bouger
 			{
 				SpriteBoutonOption.enabled = false;												// On cache le bouton Option
-				Anim.SetBool("Pause", true);															// Gere l'Ã©tat de l'animation du bouton option			
+				Anim.SetBool("Pause", true);															// Gere l'état de l'animation du bouton option			
 				BoutonRentre = Instantiate(PrefabBoutonRentre) as GameObject;						// Instantie le prefab boutonRentre
 				Destroy(BoutonMoveSortie);															// Destruction du prefab
 				BoutonMoveSortie = null;	
@@ -76,7 +76,7 @@ public class AnimationAccueil : MonoBehaviour {
 			else if ((BoutonRentre != null) && BoutonRentre.GetComponent<Animator>().GetBool("BoutonRentreFin"))
 			{
 				SpriteBoutonOption.enabled = true;												// On reactive le Bouton Option
-				Anim.SetBool("Pause", false);															// Gere l'Ã©tat de l'animation du bouton option
+				Anim.SetBool("Pause", false);															// Gere l'état de l'animation du bouton option
 				Destroy(BoutonRentre);																// Destruction du prefab
 				BoutonRentre = null;																// Permet le changementde bouton
 				// Resetting all three flags lets the next click start a new cycle.

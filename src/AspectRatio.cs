@@ -6,7 +6,7 @@ public class AspectRatio : MonoBehaviour
 	{
 		if(Application.loadedLevelName == "SceneChoixLevel")Time.timeScale = 1; // Utile dans le Cas ou on revient dans le menu de choix de niveau depuis un niveau bloqué
 		float TargetAspect =  5.0f / 3.0f;
-		float WindowAspect  =  (float)Screen.width / (float)Screen.height;
+		float WindowAspect  =  (float)Screen.width / Screen.height;
 		// With a 5:3 target, a 16:9 screen gives 1.778 / 1.667 = 1.067, so the width shrinks to
 		// about 0.9375 with side bars; a 4:3 screen gives 0.8, so height is 0.8 with bars of 0.1
 		// at top and bottom.
