@@ -87,7 +87,7 @@ public class CadeauxArgent : MonoBehaviour {
 					} else {
 					// In World8Ciel animals scatter up to 1.5 units around the pen centre and
 					// become children of the pen.
-					GOSelected.transform.position = EnclosDroit.center + new Vector3(UnityEngine.Random.Range(-1.5f,1.5f), UnityEngine.Random.Range(-1.5f,1.5f), 0);
+					GOSelected.transform.position = EnclosDroit.center + new Vector3(Random.Range(-1.5f,1.5f), Random.Range(-1.5f,1.5f), 0);
 					GOSelected.GetComponent<MouseDrag>().bPrisCadeau = true;
 					}				
 				
@@ -152,7 +152,7 @@ public class CadeauxArgent : MonoBehaviour {
 				if (!bIsCielLevel){
 					GOSelected.transform.position = EnclosGauche.center;
 				} else {
-					GOSelected.transform.position = EnclosGauche.center + new Vector3(UnityEngine.Random.Range(-1.5f,1.5f), UnityEngine.Random.Range(-1.5f,1.5f), 0);
+					GOSelected.transform.position = EnclosGauche.center + new Vector3(Random.Range(-1.5f,1.5f), Random.Range(-1.5f,1.5f), 0);
 					GOSelected.GetComponent<MouseDrag>().bPrisCadeau = true;
 				}
 

@@ -95,7 +95,7 @@ public class ScoreAnimal : MonoBehaviour
 	IEnumerator Delay()
 	{
 
-				yield return new WaitForSeconds(0.5f);;
+				yield return new WaitForSeconds(0.5f);
 				sprite.enabled = true;
 
 
