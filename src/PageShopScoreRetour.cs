@@ -39,9 +39,9 @@ public class PageShopScoreRetour : MonoBehaviour
 		}
 
 		// This end-of-game button stays unclickable after returning from the shop.
-		GameObject temp = GameObject.Find("BoutonFindePartie_03");
-		if(temp)
-			temp.GetComponent<BoxCollider>().enabled = false;
+		GameObject goBoutonFin = GameObject.Find("BoutonFindePartie_03");
+		if(goBoutonFin)
+			goBoutonFin.GetComponent<BoxCollider>().enabled = false;
 
 		goPageShop.SetActive(false);
 
@@ -75,9 +75,9 @@ public class PageShopScoreRetour : MonoBehaviour
 			medaille.enabled = true;
 		}
 		
-		GameObject temp = GameObject.Find("BoutonFindePartie_03");
-		if(temp)
-			temp.GetComponent<BoxCollider>().enabled = false;
+		GameObject goBoutonFin = GameObject.Find("BoutonFindePartie_03");
+		if(goBoutonFin)
+			goBoutonFin.GetComponent<BoxCollider>().enabled = false;
 		
 		goPageShop.SetActive(false);
 		
